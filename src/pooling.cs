@@ -1,0 +1,40 @@
+using UnityEngine;using System.Collections;using System.Collections.Generic;public class DenserFog:MonoBehaviour{
+public float targetfog=0.02f;
+private void FixedUpdate(){
+// Fog thins 0.001 per physics step but thickens only 0.0002. Going from 0.05 to 0.02 takes 30
+// steps, from 0.01 to 0.02 takes 50, and values within the band snap to target.
+if(targetfog+0.001 < RenderSettings.fogDensity) RenderSettings.fogDensity -= 0.001f;
+else if(targetfog-0.0002 > RenderSettings.fogDensity) RenderSettings.fogDensity += 0.0002f;
+else RenderSettings.fogDensity = targetfog;}}
+public class DustScript:BaseScript{
+[System.NonSerialized]
+public ParticleSystem dust;
+
+	private void Start()
+	{
+		// Plain assignment replaces any handler already set on the view.
+		this.view._onProgressChange = new PlayerScript.onProgressChangeEvent(this.OnProgressChange);
+		this.dust = base.transform.GetComponent<ParticleSystem>();
+		// With progress 2 and level 0, alpha is 0.0625 + 2 × 0.045 = 0.1525.
+		this.dust.startColor = new Color(0.5f, 0.5f, 0.5f, 0.0625f + ((float)this.view.progress + this.view.level) * 0.045f);
+		this.dust.Play();
+	}
+
+	private void Update()
+	{
+		base.transform.position = this.view.transform.position;
+	}
+
+	private void OnProgressChange(int pprogress)
+	{
+		// From progress 8 on, alpha is fixed at 0.125.
+		if (this.view.progress >= 8)
+		{
+			this.dust.startColor = new Color(0.5f, 0.5f, 0.5f, 0.125f);
+		}
+		else
+		{
+			this.dust.startColor = new Color(0.5f, 0.5f, 0.5f, 0.0625f + ((float)this.view.progress + this.view.level) * 0.045f);
+		}
+	}
+}

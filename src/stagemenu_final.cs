@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class stagemenu_final : stagemenu_base {
+
+	// Unity Awake
+	void Awake() {
+		isEnabled = false;
+		// The save key "9" matches the level index loaded with the mountains screen.
+		if(BaseScript.IntToBool(SaveManager.GetInt(9.ToString()))) { isEnabled = true; }
+	}
+
+	// OnMouseDown
+	public override void OnMouseDown() {
+		if(GameManager.loading) { return; }
+		Load(9, LoadingScreen.loadScreens.MOUNTAINS);
+	}
+}

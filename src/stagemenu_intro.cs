@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class stagemenu_intro : stagemenu_base {
+
+	// Unity Awake
+	void Awake() {
+		isEnabled = false;
+		// The save key "5" matches the loaded level index.
+		if(BaseScript.IntToBool(SaveManager.GetInt(5.ToString()))) { isEnabled = true; }
+	}
+
+	// OnMouseDown
+	public override void OnMouseDown() {
+		if(GameManager.loading) { return; }
+		Load(5);
+	}
+}
