@@ -270,7 +270,7 @@ public class AIAnimationEvents : BaseScript
 		this.laurendead.SetActive(true);
 		Animator laurenanim = this.laurendead.GetComponent<Animator>();
 		audioEngine.fallImpactLight.Play(1f, null, string.Empty, 500f, false);
-		this.glitch.sound = false;
+		glitch.sound = false;
 		yield return new WaitForSeconds(1.75f);
 		Game.glitch.GlitchEffect(0.125f, 25f);
 		yield return new WaitForSeconds(0.125f);

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public static class HapticsManager {
+	public static class Vibration_Motors { public const int Left_Right = 0; }
 	/// <summary>
 	/// bigMotor is limited to the range 0 to 1. Outside the editor nothing else happens.
 	/// </summary>

@@ -21,6 +21,6 @@ public class SmokeDetector : MonoBehaviour
     private void Death()
     {
         AchievementManager.SetAchievement( "ESCAPED_ACHIEVEMENT_1", true );
-        Game.endgame.PlayerLost( true, UnityEnums.DeathCause.SMOKE );
+        Game.endgame.PlayerLost( true );
     }
 }

@@ -296,7 +296,7 @@ public static class SteamStatsManager
 				// Stats callbacks for other app IDs are ignored.
 				if (value.GameID != Steamworks.SteamInterface.AppID)
 						return;
-				if (value.Result != (SteamTypes.Result)SteamTypes.Result.OK) {
+				if (value.Result != Result.OK) {
 						if (Debug.isDebugBuild)
 								Debug.LogError ("Failed to download stats.");
 						return;
@@ -388,7 +388,7 @@ public static class SteamStatsManager
 		private static void UserStatsStored (UserStatsStored value)
 		{
 				if (value.GameID == Steamworks.SteamInterface.AppID) {
-						if (value.Result == (SteamTypes.Result)SteamTypes.Result.OK) {
+						if (value.Result == Result.OK) {
 								if (DebugScript.DebugConsole != null && Debug.isDebugBuild) {
 										Debug.Log ("Stats saved to the server successfully.");
 								}

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEnums;
 /// <summary>
 /// Toy pickup. The first pickup starts the timed Charlie attack and turns off every other toy.
 /// </summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using ExtraFunctions;
-using LoadingScreen;
+using static LoadingScreen;
 
 /// <summary>
 /// Bear object. Clicking it desaturates the view over 8.5 s and then loads the Charlie level.

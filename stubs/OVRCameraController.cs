@@ -1,0 +1,7 @@
+// Stand-in for the Oculus VR rig's camera controller: keeps whether head tracking drives it.
+using UnityEngine;
+
+public class OVRCameraController : MonoBehaviour
+{
+	public bool Tracking = true;
+}

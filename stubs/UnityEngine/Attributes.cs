@@ -1,0 +1,29 @@
+// Stand-in for the Unity engine's scripting API (UnityEngine): the attributes scripts are marked with.
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute {}
+
+	// Instantiate copies a script's private fields marked with it.
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute {}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class ExecuteInEditMode : Attribute {}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class AddComponentMenu : Attribute
+	{
+		public AddComponentMenu (string menuName) {}
+	}
+
+	// AddComponent adds the required component first when the object lacks it.
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0;
+		public RequireComponent (Type requiredComponent) { m_Type0 = requiredComponent; }
+	}
+}

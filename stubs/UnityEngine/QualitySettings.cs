@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine's scripting API (UnityEngine): QualitySettings, keeping the chosen level and settings.
+using System;
+
+namespace UnityEngine
+{
+	public enum AnisotropicFiltering { Disable = 0, Enable = 1, ForceEnable = 2 }
+
+	public static class QualitySettings
+	{
+		static int level = 3;
+
+		public static int GetQualityLevel () { return level; }
+		public static void SetQualityLevel (int index, bool applyExpensiveChanges = true) { level = Math.Clamp(index, 0, 5); }
+
+		public static int vSyncCount { get; set; } = 1;
+		public static int masterTextureLimit { get; set; }
+		public static AnisotropicFiltering anisotropicFiltering { get; set; } = AnisotropicFiltering.Enable;
+	}
+}
