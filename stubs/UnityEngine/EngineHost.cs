@@ -127,6 +127,7 @@ namespace UnityEngine
 			RunMessage("Update");
 			RunInvokes();
 			RunCoroutines(false);
+			Event.current.type = Input.KeyWentDown() ? EventType.KeyDown : EventType.Repaint;
 			RunMessage("OnGUI");
 			Input.EndFrame();
 			EndFrame();

@@ -26,6 +26,7 @@ namespace UnityEngine
 			if (isDown ? held.Add(control) : held.Remove(control)) (isDown ? down : up).Add(control);
 		}
 		internal static void SetAxis (string axisName, float value) { axes[axisName] = value; }
+		internal static bool KeyWentDown () { foreach (string c in down) if (!c.StartsWith("m:")) return true; return false; }
 		internal static void EndFrame () { down.Clear(); up.Clear(); }
 		internal static void Reset ()
 		{
