@@ -17,6 +17,22 @@ add Loader LoadingScreen
 prefab Prefabs/Loader Loader
 ";
 
+	// The scrapbook menu of the main menu and the pause menu.
+	public const string Scrapbook = @"object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu""
+add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu"" AudioSource
+add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu"" scrapbook_manager
+object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - ArrowLeft""
+object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - ArrowRight""
+object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View/Icon""
+add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View"" Renderer
+add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View/Icon"" Renderer
+object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info""
+add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info"" Renderer
+add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info"" TextMesh
+object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Empty""
+add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Empty"" Renderer
+";
+
 	// The main menu (level 4): call as "scene 4\n" + Menu.
 	public const string Menu = @"object Intro
 add Intro Camera
@@ -51,20 +67,7 @@ object Intro/OPTIONS_GAMEPLAY/VSync/Label
 add Intro/OPTIONS_GAMEPLAY/VSync/Label TextMesh
 # menu EXTRAS_SCRAPBOOK: the scrapbook of collected pages
 object Intro/EXTRAS_SCRAPBOOK inactive
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu""
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu"" AudioSource
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu"" scrapbook_manager
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - ArrowLeft""
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - ArrowRight""
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View/Icon""
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View"" Renderer
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View/Icon"" Renderer
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info""
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info"" Renderer
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info"" TextMesh
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Empty""
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Empty"" Renderer
-";
+" + Scrapbook;
 
 	// The player rig and the game's logic of a playable level: "scene N\n" + Rig + the level's own objects.
 	public const string Rig = @"object Sun
@@ -111,20 +114,7 @@ object Intro/MAIN/MainMenu
 add Intro/MAIN/MainMenu Renderer
 add Intro/MAIN/MainMenu BoxCollider
 add Intro/MAIN/MainMenu pausemenu_mainmenu
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu""
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu"" AudioSource
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu"" scrapbook_manager
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - ArrowLeft""
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - ArrowRight""
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View/Icon""
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View"" Renderer
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View/Icon"" Renderer
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info""
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info"" Renderer
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Info"" TextMesh
-object ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Empty""
-add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Empty"" Renderer
-# the cameras of the HUD, the pause menu and the loss screen
+" + Scrapbook + @"# the cameras of the HUD, the pause menu and the loss screen
 object GUICam
 add GUICam Camera
 add GUICam CameraAspect
@@ -154,6 +144,7 @@ add YouLose/Spotlight Light
 	protected readonly StringWriter log = new StringWriter();
 	protected readonly SceneScript scene;
 	protected readonly string folder;
+	readonly TextWriter output = Console.Out;
 
 	protected GameTest()
 	{
@@ -164,6 +155,7 @@ add YouLose/Spotlight Light
 		SaveManager.playerPref = null;
 		GameManager.loading = false;
 		GameManager.retry = 0;
+		Console.SetOut(log);
 		scene = new SceneScript(log);
 		scene.Run(Loader);
 	}
@@ -183,7 +175,7 @@ add YouLose/Spotlight Light
 
 	public virtual void Dispose()
 	{
-		Console.Out.Flush();
+		Console.SetOut(output);
 		try { Directory.Delete(folder, true); } catch (IOException) { }
 	}
 }
