@@ -144,7 +144,6 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 		Play(9, Clock + Ending);
 		Run("send Hunter/Model RunAway\nrun 25");
 		int t = GameManager.seconds[9];
-		log.WriteLine(t + " " + Get<TextMesh>("HUD/GUICam/Clock").text);
 		Assert.InRange(t, 25, 27);
 		Assert.Equal("00:00:" + t, Get<TextMesh>("HUD/GUICam/Clock").text);
 		int m = SaveManager.GetInt("MountainsTimeHard");
