@@ -53,8 +53,6 @@ public class SceneScript
 		EngineHost.SceneBuilder = Build;
 	}
 
-	public static void Run (string text, TextWriter log) { new SceneScript(log).Run(text); }
-
 	// Runs the lines in order until the end or until the game quits.
 	public void Run (string text)
 	{

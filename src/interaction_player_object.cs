@@ -19,11 +19,6 @@ public class interaction_player_object : BaseScript
 	private Color cBaseColor;
 	private bool highlighted;
 
-	protected new void Awake()
-	{
-		base.Awake();
-	}
-
 	protected void Start()
 	{
 		rend = GetComponentInChildren<Renderer>();

@@ -98,12 +98,6 @@ namespace UnityEngine
 			EndFrame();
 		}
 
-		public static void Step (float seconds)
-		{
-			int n = Math.Max(1, (int)Math.Round(seconds / FrameTime));
-			for (int i = 0; i < n; i++) Frame();
-		}
-
 		// One frame: Start, FixedUpdate steps, Update, Invoke, coroutines, OnGUI, then destroys and level loads.
 		public static void Frame ()
 		{

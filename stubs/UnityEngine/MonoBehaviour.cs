@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, isOn, started;
 
-		public bool useGUILayout { get; set; } = true;
-
 		public static void print (object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return EngineHost.StartRoutine(this, routine, null); }

@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine's scripting API (UnityEngine): QualitySettings, keeping the chosen level and settings.
-using System;
-
+// Stand-in for the Unity engine's scripting API (UnityEngine): QualitySettings: the quality level the game runs at, and the settings it sets.
 namespace UnityEngine
 {
 	public enum AnisotropicFiltering { Disable = 0, Enable = 1, ForceEnable = 2 }
@@ -10,7 +8,6 @@ namespace UnityEngine
 		static int level = 3;
 
 		public static int GetQualityLevel () { return level; }
-		public static void SetQualityLevel (int index, bool applyExpensiveChanges = true) { level = Math.Clamp(index, 0, 5); }
 
 		public static int vSyncCount { get; set; } = 1;
 		public static int masterTextureLimit { get; set; }

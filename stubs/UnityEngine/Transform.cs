@@ -85,8 +85,7 @@ namespace UnityEngine
 			if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d);
 		}
 
-		// Both in the object's own axes.
-		public void Translate (Vector3 translation) { position += rotation * translation; }
+		// In the object's own axes.
 		public void Rotate (Vector3 eulerAngles) { lr = lr * Quaternion.Euler(eulerAngles); }
 	}
 }
