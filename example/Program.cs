@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-	// Saves go to a fresh temporary folder, removed at the end, so every run starts from fresh saves.
+	// Saves and cloud files go to a fresh temporary folder, removed at the end, so every run starts from fresh saves.
 	public static int Main (string[] args)
 	{
 		if (args.Length != 1) { Console.Error.WriteLine("usage: Example SCRIPT"); return 2; }
@@ -19,6 +19,7 @@ public static class Program
 		try {
 			SceneScript script = new SceneScript();
 			EngineHost.PrefsPath = Path.Combine(saves, "playerprefs.txt");
+			Steamworks.SteamInterface.Cloud.Folder = Path.Combine(saves, "SteamCloud");
 			script.Run(File.ReadAllText(args[0]));
 		} finally {
 			Directory.Delete(saves, true);
@@ -161,7 +162,10 @@ public class SceneScript
 		else if (what == "time") log.WriteLine("time = " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
 		else if (what == "pref") log.WriteLine("pref " + Word(l, 2) + " = " + PlayerPrefs.GetString(Word(l, 2)));
 		else if (what == "prefs") PrintPrefs();
-		else {
+		else if (what == "static") {
+			MemberInfo m = Member(TypeOf(Word(l, 2), typeof(object)), Word(l, 3), true);
+			log.WriteLine(Word(l, 2) + "." + Word(l, 3) + " = " + Show(GetMember(m, null)));
+		} else {
 			object target = Target(Find(what), Word(l, 2));
 			MemberInfo m = Member(target.GetType(), Word(l, 3), false);
 			log.WriteLine(what + " " + Word(l, 2) + "." + Word(l, 3) + " = " + Show(GetMember(m, target)));
@@ -300,7 +304,7 @@ public class SceneScript
 	{
 		if (v == null || v is Object && (Object)v == null) return "null";
 		if (v is IFormattable) return ((IFormattable)v).ToString(null, CultureInfo.InvariantCulture);
-		if (v is IEnumerable && !(v is string)) {
+		if (v is IEnumerable && !(v is string) && !(v is Object)) {
 			List<string> items = new List<string>();
 			foreach (object o in (IEnumerable)v) items.Add(Show(o));
 			return "[" + string.Join(", ", items) + "]";
@@ -348,7 +352,12 @@ public class SceneScript
 		return w == "on";
 	}
 
-	static void Control (string name, bool down) { EngineHost.SetButton(name, down); EngineHost.SetKey(name, down); }
+	// mouse0, mouse1 and mouse2 are the mouse buttons; any other name is a button and a key.
+	static void Control (string name, bool down)
+	{
+		if (name == "mouse0" || name == "mouse1" || name == "mouse2") EngineHost.SetMouseButton(name[5] - '0', down);
+		else { EngineHost.SetButton(name, down); EngineHost.SetKey(name, down); }
+	}
 
 	static string MouseMessage (string c)
 	{

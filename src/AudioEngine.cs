@@ -126,12 +126,12 @@ public class AudioEngine : BaseScript
 	/// </summary>
 	private void Start()
 	{
-		if (Application.loadedLevel == 14)
+		if (Application.loadedLevel == GameManager.lvl_charlie)
 		{
 			tainted.Play();
 			tainted2.Play();
 		}
-		else if (Application.loadedLevel == 16)
+		else if (Application.loadedLevel == GameManager.lvl_flashback)
 		{
 			isolate.Play();
 		}

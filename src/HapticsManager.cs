@@ -1,7 +1,10 @@
 using UnityEngine;
 
 public static class HapticsManager {
-	public static class Vibration_Motors { public const int Left_Right = 0; }
+	public static class Vibration_Motors {
+		public const int Left_Right = 0;
+	}
+	
 	/// <summary>
 	/// bigMotor is limited to the range 0 to 1. Outside the editor nothing else happens.
 	/// </summary>

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Smoke trigger: shows the escape text, then ends the game three seconds later with smoke as the
-/// cause.
+/// Smoke trigger: shows the escape text, then ends the game three seconds later.
 /// </summary>
 public class SmokeDetector : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Blends ambient light, fog and colour grading from the scene's settings at Start to the ending
+/// Blends ambient light and fog from the scene's settings at Start to the ending
 /// ones as the player comes within activationDistance. With distanceOverride the distance is set
 /// from outside; a currentDistance of -1 stands for fully arrived. One-way tweens never blend back.
 /// </summary>
@@ -17,10 +17,9 @@ public class camera_effects_tween : ImageEffectsBaseScript
 	public float endingDensity;
 	public float endingDistanceNear;
 	public float endingDistanceFar;
-	public float endingBlendAmount;
 
 	private Color startAmbient, startFogColor;
-	private float startDensity, startNear, startFar, startBlend;
+	private float startDensity, startNear, startFar;
 	private float blend;
 
 	void Start()
@@ -30,7 +29,6 @@ public class camera_effects_tween : ImageEffectsBaseScript
 		startDensity = RenderSettings.fogDensity;
 		startNear = RenderSettings.fogStartDistance;
 		startFar = RenderSettings.fogEndDistance;
-		if (color3 != null) startBlend = color3.BlendAmount;
 	}
 
 	public void Update()
@@ -46,6 +44,5 @@ public class camera_effects_tween : ImageEffectsBaseScript
 		RenderSettings.fogDensity = Mathf.Lerp(startDensity, endingDensity, t);
 		RenderSettings.fogStartDistance = Mathf.Lerp(startNear, endingDistanceNear, t);
 		RenderSettings.fogEndDistance = Mathf.Lerp(startFar, endingDistanceFar, t);
-		if (color3 != null) color3.BlendAmount = Mathf.Lerp(startBlend, endingBlendAmount, t);
 	}
 }

@@ -33,11 +33,9 @@ namespace ManagedSteam
 
 	public class SteamUser
 	{
-		public SteamID SteamID = new SteamID(76561197960265729UL);
-
 		public SteamID GetSteamID ()
 		{
-			return SteamID;
+			return new SteamID(76561197960265729UL);
 		}
 	}
 
@@ -65,12 +63,10 @@ namespace ManagedSteam
 		}
 	}
 
-	// A leaderboard as kept by the server; lower scores rank first unless Ascending is false
-	// (the game's boards are times).
+	// A leaderboard as kept by the server; lower scores rank first (the game's boards are times).
 	public class SteamLeaderboard
 	{
 		public string Name;
-		public bool Ascending = true;
 		public List<SteamLeaderboardRow> Rows = new List<SteamLeaderboardRow>();
 	}
 
@@ -78,7 +74,6 @@ namespace ManagedSteam
 	{
 		public SteamID User;
 		public int Score;
-		public int[] Details;
 	}
 
 	public class SteamStats
@@ -155,16 +150,16 @@ namespace ManagedSteam
 				LeaderboardFindResult(new LeaderboardFindResult { Leaderboard = new LeaderboardHandle { Board = board } }, false);
 		}
 
+		// KeepBest, the only method the game uses: a worse score leaves the stored one.
 		public void UploadLeaderboardScore (LeaderboardHandle handle, LeaderboardUploadScoreMethod method, int score, int[] details)
 		{
 			SteamLeaderboard board = handle.Board;
 			SteamID user = steam.User.GetSteamID();
 			SteamLeaderboardRow row = board.Rows.Find(r => r.User == user);
 			if (row == null) {
-				board.Rows.Add(new SteamLeaderboardRow { User = user, Score = score, Details = details });
-			} else if (method == LeaderboardUploadScoreMethod.ForceUpdate || (board.Ascending ? score < row.Score : score > row.Score)) {
+				board.Rows.Add(new SteamLeaderboardRow { User = user, Score = score });
+			} else if (score < row.Score) {
 				row.Score = score;
-				row.Details = details;
 			}
 		}
 
@@ -173,25 +168,23 @@ namespace ManagedSteam
 		{
 			SteamLeaderboard board = handle.Board;
 			// Stable sort: equal scores keep the order they were posted in.
-			List<SteamLeaderboardRow> sorted = board.Rows.OrderBy(r => board.Ascending ? r.Score : -(long)r.Score).ToList();
+			List<SteamLeaderboardRow> sorted = board.Rows.OrderBy(r => r.Score).ToList();
 			List<LeaderboardEntry> entries = new List<LeaderboardEntry>();
-			List<int[]> details = new List<int[]>();
 			for (int i = 0; i < sorted.Count; i++) {
 				int rank = i + 1;
 				if (rank < start || rank > end) continue;
 				entries.Add(new LeaderboardEntry { User = sorted[i].User, Rank = rank, score = sorted[i].Score });
-				details.Add(sorted[i].Details);
 			}
 			LeaderboardScoresDownloaded result = new LeaderboardScoresDownloaded {
 				Leaderboard = handle,
-				Entries = new LeaderboardEntries { Rows = entries.ToArray(), Details = details.ToArray() },
+				Entries = new LeaderboardEntries { Rows = entries.ToArray() },
 				EntryCount = entries.Count
 			};
 			if (LeaderboardScoresDownloaded != null)
 				LeaderboardScoresDownloaded(result, false);
 		}
 
-		// details receives as many of the row's details as it has room for.
+		// Rows carry no details.
 		public bool GetDownloadedLeaderboardEntry (LeaderboardEntries entries, int index, out LeaderboardEntry entry, int[] details)
 		{
 			if (entries.Rows == null || index < 0 || index >= entries.Rows.Length) {
@@ -199,8 +192,6 @@ namespace ManagedSteam
 				return false;
 			}
 			entry = entries.Rows[index];
-			int[] stored = entries.Details[index] ?? new int[0];
-			Array.Copy(stored, details, Math.Min(stored.Length, details.Length));
 			return true;
 		}
 	}
@@ -210,7 +201,7 @@ namespace ManagedSteam.SteamTypes
 {
 	public enum Result { OK = 1 }
 
-	public enum LeaderboardUploadScoreMethod { KeepBest = 1, ForceUpdate = 2 }
+	public enum LeaderboardUploadScoreMethod { KeepBest = 1 }
 
 	public enum LeaderboardDataRequest { Global }
 
@@ -239,7 +230,6 @@ namespace ManagedSteam.SteamTypes
 	public struct LeaderboardEntries
 	{
 		public LeaderboardEntry[] Rows;
-		public int[][] Details;
 	}
 }
 

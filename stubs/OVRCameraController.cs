@@ -1,4 +1,4 @@
-// Stand-in for the Oculus VR rig's camera controller: keeps whether head tracking drives it.
+// Stand-in for the VR rig's camera controller: keeps whether head tracking drives it.
 using UnityEngine;
 
 public class OVRCameraController : MonoBehaviour

@@ -1,5 +1,5 @@
 // Stand-in for the first-person controller add-on (vp_FPSController, vp_FPSPlayer, vp_FPSCamera):
-// components keeping the values the game sets, so that they can be read back.
+// components keeping the values the game sets, so that they can be read back; the player finds the ground under it.
 using UnityEngine;
 
 public class vp_FPSController : MonoBehaviour
@@ -19,12 +19,18 @@ public class vp_FPSController : MonoBehaviour
 
 public class vp_FPSPlayer : MonoBehaviour
 {
-	// The ground under the player.
+	// The ground under the player: the collider a downward ray meets each physics step, or null.
 	public Transform surface;
 	public bool limping;
 	// 0 is empty hands; SetNextWeapon cycles through WeaponCount slots.
 	public int CurrentWeaponID;
 	public int WeaponCount = 2;
+
+	void FixedUpdate ()
+	{
+		RaycastHit hit;
+		surface = Physics.Raycast(transform.position, Vector3.down, out hit) ? hit.collider.transform : null;
+	}
 
 	public void ToggleLimp (bool limp)
 	{

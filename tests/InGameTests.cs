@@ -76,6 +76,16 @@ public class InGameTests : GameTest
 		Assert.True(GameManager.seconds[6] >= 50);
 	}
 
+	// The light manager runs with no exclude list set: far lights fade out, near ones stay.
+	[Fact]
+	public void LightManagerFadesOutLightsFarFromThePlayer()
+	{
+		Play(6, "object Far\nadd Far Light\nmove Far 0,0,100\nobject Near\nadd Near Light\nobject Lights\nadd Lights LightManager");
+		Run("run 1.5");
+		Assert.Equal(0f, Get<Light>("Far").intensity);
+		Assert.Equal(1f, Get<Light>("Near").intensity);
+	}
+
 	// ---- pause menu ----
 
 	[Fact]

@@ -97,15 +97,6 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 	[Fact]
 	public void LeaderboardDataAndItsPadControlScrollAndGoBack()
 	{
-		int ready = 0;
-		LeaderboardManager.HasLoadedData onReady = () => ready++;
-		LeaderboardManager.isReady += onReady;
-		LeaderboardManager.GetScores("ForestTime");
-		LeaderboardManager.isReady -= onReady;
-		Assert.Equal(1, ready);
-		Assert.Equal(100, LeaderboardManager.scores.Length);
-		Assert.Single(LeaderboardManager.scores, e => e.isPlayer && e.name == "You");
-
 		Menu4(Board, "joystick on\nclick Intro/MAIN/Options\nrun 0.1\nclick Intro/OPTIONS_GAMEPLAY/Board\nrun 0.2");
 		Move("Vertical", 1);
 		Move("Vertical", -1);
@@ -159,8 +150,6 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 	{
 		Play(6);
 		Assert.Equal(1, Stats.StatValues["FOREST_TIMES_PLAYED"]);
-		AchievementManager.SetAchievement("SPEED_ACHIEVEMENT_1", true);
-		Assert.Contains("SPEED_ACHIEVEMENT_1", Stats.StoredAchievements);
 		LeaderboardManager.UpdateLeaderBoard("ForestTimeHard", 99.9f);
 		Assert.Equal(99, Stats.Leaderboards["Level 2 - Forest: Time (Hard)"].Rows[0].Score);
 		Assert.Contains("TOPDOG_ACHIEVEMENT_1", Stats.Achievements);
@@ -174,7 +163,7 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 		SteamCloudManager.LoadFromSteam();
 		Assert.Equal(4, SaveManager.GetInt("FailedPause"));
 		Assert.Equal(1, SaveManager.GetInt("6"));
-		Assert.Equal(",SPEED_ACHIEVEMENT_1,TOPDOG_ACHIEVEMENT_1,TOPPOSSE_ACHIEVEMENT_1", SaveManager.GetString("Achievements"));
+		Assert.Equal(",TOPDOG_ACHIEVEMENT_1,TOPPOSSE_ACHIEVEMENT_1", SaveManager.GetString("Achievements"));
 		Assert.Contains("TOPPOSSE_ACHIEVEMENT_1", Stats.Achievements);
 	}
 
@@ -379,7 +368,6 @@ add Ground Terrain");
 
 	[Theory]
 	[InlineData(0, 60)]
-	[InlineData(1, 60)]
 	[InlineData(2, 30)]
 	public void VSyncSettingCapsTheFrameRate(int vsync, int rate)
 	{

@@ -6,13 +6,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute {}
 
-	// Instantiate copies a script's private fields marked with it.
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute {}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute {}
-
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute
 	{

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's scripting API (UnityEngine): AudioSettings, the speaker mode.
 namespace UnityEngine
 {
-	public enum AudioSpeakerMode { Raw = 0, Mono = 1, Stereo = 2, Quad = 3, Surround = 4, Mode5point1 = 5, Mode7point1 = 6, Prologic = 7 }
+	public enum AudioSpeakerMode { Stereo = 2, Surround = 4 }
 
 	public static class AudioSettings
 	{

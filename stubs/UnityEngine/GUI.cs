@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's scripting API (UnityEngine): immediate-mode GUI; draw calls do nothing and buttons are never pressed.
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
+	public enum ScaleMode { StretchToFill = 0, ScaleToFit = 2 }
 	// Text styling for a renderer that does not exist here.
 	public class GUIStyle {}
 

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public bool activeInHierarchy {
 			get { return activeSelfField && !destroyed && !prefab && !dying && ((object)transformField.parentField == null || transformField.parentField.gameObjectField.activeInHierarchy); }
 		}
-		public bool CompareTag (string tag) { return this.tag == tag; }
 
 		public void SetActive (bool value)
 		{
@@ -52,6 +51,7 @@ namespace UnityEngine
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				if (!r.m_Type0.IsAbstract && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = Attach(componentType);
+			FillCollections(c);
 			EngineHost.SyncObject(this);
 			return c;
 		}

@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine's scripting API (UnityEngine): Light, keeping its settings; nothing is lit.
 namespace UnityEngine
 {
-	public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
+	public enum LightType { Directional = 1, Point = 2 }
 	public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
-	public enum LightRenderMode { Auto = 0, ForcePixel = 1, ForceVertex = 2 }
+	public enum LightRenderMode { Auto = 0, ForcePixel = 1 }
 
 	public class Light : Behaviour
 	{

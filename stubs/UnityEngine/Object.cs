@@ -103,18 +103,35 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Stand-in (engine) components keep all their state; game scripts copy what the engine serializes:
-		// public or [SerializeField] fields that are not [NonSerialized], of serializable types.
+		// Stand-in (engine) components keep all their state; game scripts copy what the engine serializes.
 		static void CopyFields (object src, object dst, Dictionary<object, object> map, int depth)
 		{
 			for (Type t = src.GetType(); t != typeof(object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType) {
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (!engine && (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serialized(f.FieldType))) continue;
+					if (!engine && !Serialized(f)) continue;
 					f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
 				}
 			}
 			if (src is Behaviour) ((Behaviour)dst).enabledField = ((Behaviour)src).enabledField;
+		}
+
+		// A script field the engine serializes: public, not [NonSerialized], of a serializable type.
+		static bool Serialized (FieldInfo f)
+		{
+			return f.IsPublic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Serialized(f.FieldType);
+		}
+
+		// A new script's serialized arrays and lists that are still null start empty, as the serializer gives them.
+		internal static void FillCollections (Component c)
+		{
+			for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)) {
+					Type ft = f.FieldType;
+					if (f.GetValue(c) != null || !Serialized(f)) continue;
+					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+				}
 		}
 
 		static bool Serialized (Type t)

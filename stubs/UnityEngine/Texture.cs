@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's scripting API (UnityEngine): Texture and Texture2D, textures whose pixels are kept in memory.
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { ARGB32 = 5 }
 
 	public class Texture : Object
 	{
@@ -22,7 +22,6 @@ namespace UnityEngine
 		}
 
 		public void SetPixel (int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
-		public Color GetPixel (int x, int y) { return pixels[System.Math.Clamp(y, 0, height - 1) * width + System.Math.Clamp(x, 0, width - 1)]; }
 
 		// Uploading to the graphics card has no counterpart here.
 		public void Apply () {}

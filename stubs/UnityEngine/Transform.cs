@@ -84,8 +84,5 @@ namespace UnityEngine
 			Vector3 d = worldPosition - position;
 			if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d);
 		}
-
-		// In the object's own axes.
-		public void Rotate (Vector3 eulerAngles) { lr = lr * Quaternion.Euler(eulerAngles); }
 	}
 }
