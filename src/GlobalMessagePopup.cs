@@ -59,14 +59,19 @@ public class GlobalMessagePopup : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Only the confirm callback runs here, at once; the message, labels and cancel callback are
-	/// not stored.
+	/// Shows the message with its buttons until it is dismissed, which runs the chosen callback;
+	/// gamepad menu control is off meanwhile.
 	/// </summary>
 	public static void DisplayMessage(string message, string confirm, string cancel = null
 		,GlobalMessagePopup.GlobalMessageCallback confirmCallback = null, GlobalMessagePopup.GlobalMessageCallback cancelCallback = null)
 	{
-		if(confirmCallback != null)
-			confirmCallback();
+		messageDisplay = message;
+		confirmDisplay = confirm;
+		cancelDisplay = cancel;
+		messageConfirmed = confirmCallback;
+		messageCancelled = cancelCallback;
+		ToggleControls(false);
+		instance.enabled = true;
 	}
 	
 	/// <summary>

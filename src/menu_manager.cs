@@ -27,10 +27,17 @@ public class menu_manager : MonoBehaviour {
 		if(mainMenu != null) { SwitchMenu(menus.MAIN); }
 	}
 
-	// Hides the menu shown and shows the given one
+	// Once every object has woken, only the menu shown stays active.
+	void Start() {
+		foreach(Transform child in transform) {
+			if(System.Enum.IsDefined(typeof(menus), child.name) && child.gameObject != activeMenu) { child.gameObject.SetActive(false); }
+		}
+	}
+
+	// Hides the menu shown and shows the given one; the last menu changes only with the menu.
 	public void SwitchMenu(menus menu) {
 		if(activeMenu != null) { activeMenu.SetActive(false); }
-		lastMenu = shown;
+		if(menu != shown) { lastMenu = shown; }
 		shown = menu;
 		activeMenu = transform.FindChild(menu.ToString()).gameObject;
 		activeMenu.SetActive(true);

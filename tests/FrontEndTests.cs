@@ -233,14 +233,21 @@ add ""Intro/EXTRAS_SCRAPBOOK/Scrapbook Menu/Button - View"" scrapbook_view");
 		Assert.Equal(quits, EngineHost.QuitRequested);
 	}
 
+	// Clicking the tab of the menu shown keeps the menu Back returns to.
 	[Fact]
-	public void ConfirmPopupConfirmsAQuitFromThePauseMenu()
+	public void BackAfterReclickingTheShownTabReturnsToTheMenuBefore()
 	{
-		Play(6, "object Intro/MAIN/Exit\nadd Intro/MAIN/Exit Renderer\nadd Intro/MAIN/Exit BoxCollider\nadd Intro/MAIN/Exit pausemenu_exit");
-		Run("tap \"Show Menu\"\nrun 0.5");
-		Assert.False(EngineHost.QuitRequested);
-		Run("click Intro/MAIN/Exit");
-		Assert.True(EngineHost.QuitRequested);
+		MainMenu(@"object Intro/OPTIONS_GAMEPLAY/Tab
+add Intro/OPTIONS_GAMEPLAY/Tab Renderer
+add Intro/OPTIONS_GAMEPLAY/Tab tab_base
+set Intro/OPTIONS_GAMEPLAY/Tab tab_base menu OPTIONS_GAMEPLAY
+object Intro/OPTIONS_GAMEPLAY/Back
+add Intro/OPTIONS_GAMEPLAY/Back Renderer
+add Intro/OPTIONS_GAMEPLAY/Back menu_back_leaderboard");
+		Run("click Intro/MAIN/Options\nrun 0.1\nclick Intro/OPTIONS_GAMEPLAY/Tab\nrun 0.1\nclick Intro/OPTIONS_GAMEPLAY/Back\nrun 0.1");
+		Assert.Same(Find("Intro/MAIN"), Get<menu_manager>("Intro").activeMenu);
+		Assert.True(Find("Intro/MAIN").activeSelf);
+		Assert.False(Find("Intro/OPTIONS_GAMEPLAY").activeSelf);
 	}
 
 	[Fact]

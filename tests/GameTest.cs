@@ -103,8 +103,7 @@ add Intro Glitch
 add Intro DenserFog
 add Intro AudioEngine
 add Intro menu_manager
-# the pause menus, off until a pause: MAIN with its buttons, and the scrapbook (a page looks it up)
-set Intro menu_manager enabled false
+# the pause menus, hidden once the level has started: MAIN with its buttons, and the scrapbook (a page looks it up)
 object Intro/MAIN
 object Intro/MAIN/Return
 add Intro/MAIN/Return Renderer

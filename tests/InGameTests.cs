@@ -146,13 +146,22 @@ public class InGameTests : GameTest
 		Assert.Equal(0.3f, Get<Renderer>("Intro/MAIN/B").material.color.a);
 	}
 
+	// The popup asks first: crouch cancels it and the game stays paused; select on the pad confirms.
 	[Theory]
 	[InlineData("pausemenu_mainmenu", 4, false)]
 	[InlineData("pausemenu_exit", 6, true)]
-	public void PauseMenuLeavesAfterTheConfirm(string button, int level, bool quit)
+	public void PauseMenuLeavesOnlyAfterThePopupIsConfirmed(string button, int level, bool quit)
 	{
+		Run("joystick on");
 		Play(6, Button + button);
-		Run("run 0.2\ntap \"Show Menu\"\nrun 0.2\nclick Intro/MAIN/B\nrun 4");
+		Run("run 0.2\ntap \"Show Menu\"\nrun 0.2\nclick Intro/MAIN/B\nrun 1");
+		Assert.True(GlobalMessagePopup.isActive);
+		Assert.Equal(6, Application.loadedLevel);
+		Assert.False(EngineHost.QuitRequested);
+		Run("tap Crouch\nrun 0.1");
+		Assert.False(GlobalMessagePopup.isActive);
+		Assert.True(Controls.isPaused());
+		Run("click Intro/MAIN/B\nrun 0.1\ntap \"Joystick Select\"\nrun 4");
 		Assert.Equal(level, Application.loadedLevel);
 		Assert.Equal(quit, EngineHost.QuitRequested);
 	}
@@ -269,7 +278,6 @@ add BatteryLife hud_player_batterylife");
 	public void ReadingAPageCollectsIt()
 	{
 		Play(6, Page);
-		Find("Intro/EXTRAS_SCRAPBOOK").SetActive(false);
 		Run("tap Interact\nrun 0.3");
 		Assert.False(Controls.pauseable);
 		Assert.Equal(-500f, Find("cb_01").transform.position.y);
