@@ -36,6 +36,8 @@ public class LoadingScreen : MonoBehaviour {
 
 	// Fades the cover in, then loads the level
 	public void Load(int index, loadScreens loadScreen, bool fadeVolume, float fadeSpeed, float delay, bool showTip, string customTip) {
+		// A chapter left for the next level records its time; a retry or a quit to the menu does not.
+		if(index != Application.loadedLevel && index != GameManager.lvl_mainMenu) { GameManager.UpdateTimes(); }
 		screen = loadScreen;
 		LoadingScreen.fadeSpeed = fadeSpeed;
 		LoadingScreen.fadeVolume = fadeVolume;

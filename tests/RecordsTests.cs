@@ -154,6 +154,21 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 		Assert.Equal(2, SaveManager.GetInt("DifficultyCompleted"));
 	}
 
+	// Leaving the forest for the next level records its time; a retry or a quit to the menu records nothing.
+	[Theory]
+	[InlineData("send Movie Play", 7, 20)]
+	[InlineData("click Retry", 6, 0)]
+	[InlineData("click Quit", 4, 0)]
+	public void LeavingTheForestForTheNextLevelRecordsItsTime(string leave, int level, int recorded)
+	{
+		Play(6, Clock + "\nobject Movie\nadd Movie AudioSource\nset Movie AudioSource clip asset movie\nadd Movie Video\nset Movie Video nextLevel 7"
+			+ "\nobject Retry\nadd Retry Renderer\nadd Retry retrymenu_retry\nobject Quit\nadd Quit Renderer\nadd Quit retrymenu_quit");
+		Run("run 18\n" + leave + "\nrun 4");
+		Assert.Equal(level, Application.loadedLevel);
+		Assert.Equal(recorded, SaveManager.GetInt("ForestTimeEasy"));
+		Assert.Equal(recorded > 0, Stats.StoredAchievements.Contains("SPEED_ACHIEVEMENT_1"));
+	}
+
 	[Fact]
 	public void SteamCountsPlaysUnlocksPostsAndRoundTripsTheCloudSave()
 	{
