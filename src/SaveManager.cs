@@ -4,7 +4,7 @@ using System.Globalization;
 
 /// <summary>
 /// Save data kept as strings in memory; Save writes every key to PlayerPrefs, together with the
-/// list of keys, which is read back on first use after a restart.
+/// list of keys, which is read back on first use after a restart, and to the cloud copy.
 /// </summary>
 public static class SaveManager {
 
@@ -15,6 +15,8 @@ public static class SaveManager {
 		get {
 			if (prefs == null) {
 				prefs = new Dictionary<string, string>();
+				// A machine without local saves starts from the cloud copy, which replaces the store.
+				if (PlayerPrefs.GetString(keyList) == string.Empty) SteamCloudManager.LoadFromSteam();
 				foreach (string key in PlayerPrefs.GetString(keyList).Split(',')) {
 					if (key != string.Empty) prefs[key] = PlayerPrefs.GetString(key);
 				}
@@ -64,5 +66,6 @@ public static class SaveManager {
 		}
 		PlayerPrefs.SetString(keyList, string.Join(",", playerPref.Keys));
 		PlayerPrefs.Save();
+		SteamCloudManager.SaveToSteam();
 	}
 }

@@ -169,6 +169,19 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 		Assert.Equal(recorded > 0, Stats.StoredAchievements.Contains("SPEED_ACHIEVEMENT_1"));
 	}
 
+	// A save writes the cloud copy, and a machine without local saves starts from it.
+	[Fact]
+	public void AutosaveWritesTheCloudCopyThatAMachineWithoutSavesStartsFrom()
+	{
+		SaveManager.SetInt("ShadowQuality", 1);
+		Menu4("", "run 1");
+		Assert.Contains("ShadowQuality=1,", File.ReadAllText(Path.Combine(folder, "SteamCloud")));
+		EngineHost.PrefsPath = Path.Combine(folder, "other.txt");
+		SaveManager.playerPref = null;
+		Run("play 4\nrun 1");
+		Assert.Equal(1, SaveManager.GetInt("ShadowQuality"));
+	}
+
 	[Fact]
 	public void SteamCountsPlaysUnlocksPostsAndRoundTripsTheCloudSave()
 	{
