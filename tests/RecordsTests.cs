@@ -145,6 +145,34 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 		Assert.Equal(2, SaveManager.GetInt("DifficultyCompleted"));
 	}
 
+	// Leaving the forest for the next level records its time; a retry or a quit to the menu records nothing.
+	[Theory]
+	[InlineData("send Movie Play", 7, 20)]
+	[InlineData("click Retry", 6, 0)]
+	[InlineData("click Quit", 4, 0)]
+	public void LeavingTheForestForTheNextLevelRecordsItsTime(string leave, int level, int recorded)
+	{
+		Play(6, Clock + "\nobject Movie\nadd Movie AudioSource\nset Movie AudioSource clip asset movie\nadd Movie Video\nset Movie Video nextLevel 7"
+			+ "\nobject Retry\nadd Retry Renderer\nadd Retry retrymenu_retry\nobject Quit\nadd Quit Renderer\nadd Quit retrymenu_quit");
+		Run("run 18\n" + leave + "\nrun 4");
+		Assert.Equal(level, Application.loadedLevel);
+		Assert.Equal(recorded, SaveManager.GetInt("ForestTimeEasy"));
+		Assert.Equal(recorded > 0, Stats.StoredAchievements.Contains("SPEED_ACHIEVEMENT_1"));
+	}
+
+	// A save writes the cloud copy, and a machine without local saves starts from it.
+	[Fact]
+	public void AutosaveWritesTheCloudCopyThatAMachineWithoutSavesStartsFrom()
+	{
+		SaveManager.SetInt("ShadowQuality", 1);
+		Menu4("", "run 1");
+		Assert.Contains("ShadowQuality=1,", File.ReadAllText(Path.Combine(folder, "SteamCloud")));
+		EngineHost.PrefsPath = Path.Combine(folder, "other.txt");
+		SaveManager.playerPref = null;
+		Run("play 4\nrun 1");
+		Assert.Equal(1, SaveManager.GetInt("ShadowQuality"));
+	}
+
 	[Fact]
 	public void SteamCountsPlaysUnlocksPostsAndRoundTripsTheCloudSave()
 	{
