@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Which level the player has just come back from into the flashback level.
+/// Which levels the player has come back from into the flashback level since the main menu.
 /// </summary>
 public static class FlashbackManager {
 
@@ -10,13 +10,14 @@ public static class FlashbackManager {
 	public static bool homesteadLevelCompleted;
 	static int lastLevel = -1;
 
-	// Called at every level start. The flags hold only in the flashback level, set when it is
-	// reached from the level they name (leaving those levels for it means finishing them).
+	// Called at every level start. A flag is set when the flashback level is reached from the
+	// level it names (leaving that level for it means finishing it) and kept until the main menu.
 	public static void Clear() {
 		bool flashback = Application.loadedLevel == GameManager.lvl_flashback;
-		charlieLevelCompleted = flashback && (charlieLevelCompleted || lastLevel == GameManager.lvl_charlie);
-		kateLevelCompleted = flashback && (kateLevelCompleted || lastLevel == GameManager.lvl_kate);
-		homesteadLevelCompleted = flashback && (homesteadLevelCompleted || lastLevel == GameManager.lvl_homestead);
+		bool menu = Application.loadedLevel == GameManager.lvl_mainMenu;
+		charlieLevelCompleted = !menu && (charlieLevelCompleted || flashback && lastLevel == GameManager.lvl_charlie);
+		kateLevelCompleted = !menu && (kateLevelCompleted || flashback && lastLevel == GameManager.lvl_kate);
+		homesteadLevelCompleted = !menu && (homesteadLevelCompleted || flashback && lastLevel == GameManager.lvl_homestead);
 		lastLevel = Application.loadedLevel;
 	}
 }

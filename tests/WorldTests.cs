@@ -459,4 +459,27 @@ add Trees CollapseTrees");
 		EffectTrackerBehaviour fire = Get<EffectTrackerBehaviour>("Fire Emitter Small");
 		Assert.Single(fire.emissionPoints, new Vector3(5, 0, 5));
 	}
+
+	[Fact]
+	public void FlashbackKeepsFinishedLevelsUntilTheMainMenu()
+	{
+		Run("scene 4\n" + Menu + "scene 8\n" + Rig + "scene 15\n" + Rig + "scene 16\n" + Rig + @"object TVCam
+add TVCam Camera
+object KateItems
+object cb_39
+object KateHomesteadLevelCompletePoint
+object MetalWall_Door_Close
+object MetalWall_Door_Closed
+play 8
+run 1
+play 16
+run 1
+play 15
+run 1
+play 16
+run 1");
+		Assert.False(Find("KateItems").activeSelf);
+		Run("play 4\nrun 1");
+		Assert.False(FlashbackManager.kateLevelCompleted || FlashbackManager.homesteadLevelCompleted);
+	}
 }
