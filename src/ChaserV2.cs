@@ -25,6 +25,8 @@ public class ChaserV2 : MonoBehaviour
 
 	public void isEnabled(bool on)
 	{
+		// Enabling a chaser that is already on leaves its chase as it is.
+		if (on && enabled) return;
 		enabled = on;
 		chasing = false;
 		attacking = false;

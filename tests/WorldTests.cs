@@ -55,6 +55,30 @@ move Generator 0,0,2";
 		Assert.Equal(ObjectiveManager.objectives.ACTIVATEGENERATORS, ObjectiveManager.objective);
 	}
 
+	[Fact]
+	public void LateChaserEnableAfterTheChaseStartsKeepsItRunning()
+	{
+		Play(6, Generator + @"
+object Chaser
+add Chaser Animation
+add Chaser GenericNavmeshAgentController
+add Chaser ChaserAnimation
+add Chaser ChaserV2
+set Chaser ChaserV2 enabled false
+move Chaser 0,0,600");
+		// Lever 2 schedules the chaser 10-25 s later; the same lever pulled as lever 4 starts the chase first.
+		Run(@"set ""FPS/Main Camera"" PlayerScript progress 1
+tap Interact
+run 1
+set ""FPS/Main Camera"" PlayerScript progress 3
+set Generator interaction_player_switch bHighlightable true
+tap Interact
+run 26");
+		float z = Find("Chaser").transform.position.z;
+		Run("run 1");
+		Assert.Equal(7f, z - Find("Chaser").transform.position.z, 1);
+	}
+
 	// Runs frames for the seconds given; true if the light was on in any of them.
 	bool Lit(string light, float seconds)
 	{
