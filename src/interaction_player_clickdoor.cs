@@ -37,9 +37,13 @@ public class interaction_player_clickdoor : interaction_player_doorState
 			return;
 		}
 		bool open = isClosed();
+		// A door swings away from the player: the other way when the player stands on its back side.
+		float swing = fMaxOpenSwingDegrees;
+		foreach (interaction_player_doorhelper helper in GetComponentsInChildren<interaction_player_doorhelper>())
+			if (helper.bisActive && !helper.bFrontSide) swing = -fMaxOpenSwingDegrees;
 		if (open) audioEngine.doorHandle.Play(1f, gameObject);
 		audioEngine.doorSqueak.Play(1f, gameObject);
-		iTween.RotateTo(gameObject, iTween.Hash("y", open ? fMaxOpenSwingDegrees : fMinClosedSwingDegrees, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutExpo, "oncomplete", "SlamDoor"));
+		iTween.RotateTo(gameObject, iTween.Hash("y", open ? swing : fMinClosedSwingDegrees, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutExpo, "oncomplete", "SlamDoor"));
 	}
 
 	/// <summary>
@@ -48,7 +52,7 @@ public class interaction_player_clickdoor : interaction_player_doorState
 	/// </summary>
 	private void SlamDoor()
 	{
-		float open = transform.localEulerAngles.y / fMaxOpenSwingDegrees;
+		float open = Mathf.Abs(Mathf.Repeat(transform.localEulerAngles.y + 180f, 360f) - 180f) / fMaxOpenSwingDegrees;
 		if (isClosed())
 		{
 			open = 0f;

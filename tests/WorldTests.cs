@@ -248,6 +248,21 @@ set Slam HomeSteadSlamDoor2 houseChaseTriggerToSetActive @Chase");
 		Assert.True(Find("Charlie").transform.position.z < 29f);
 	}
 
+	[Fact]
+	public void DoorClickedFromItsBackSideSwingsAwayAndClosesAgain()
+	{
+		Play(6, @"object Door/Back
+add Door BoxCollider
+add Door interaction_player_clickdoor
+add Door/Back interaction_player_doorhelper
+set Door/Back interaction_player_doorhelper bFrontSide false
+move Door 0,0,2");
+		Run("enter Door/Back\ntap Interact\nrun 1.5");
+		Assert.Equal(270f, Find("Door").transform.localEulerAngles.y, 1);
+		Run("tap Interact\nrun 1.5");
+		Assert.True(Get<interaction_player_clickdoor>("Door").isClosed());
+	}
+
 	const string Retry = @"object YouLose/RetryMenu/Retry
 add YouLose/RetryMenu/Retry Renderer
 add YouLose/RetryMenu/Retry retrymenu_retry
