@@ -1,56 +1,59 @@
 using UnityEngine;
+using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
-/// Shows one named on-screen message (art from Textures/GUI/) for a time.
+/// Shows named on-screen messages (art from Textures/GUI/), each for its own time.
 /// </summary>
 public class GUIManager : MonoBehaviour {
 
 	public enum displayanimations { NONE, FADEINOUT }
 
-	/// <summary>
-	/// The message shown, empty when none.
-	/// </summary>
-	public string message = string.Empty;
-	public float alpha;
-
-	private Texture2D texture;
-	private displayanimations anim;
-	private float seconds;
-	private float timer;
-	private int depth;
-
-	// Shows the message for seconds; layer is its GUI depth (lower draws on top)
-	public void InitializeGUI(string gui, float seconds, displayanimations animation, int layer) {
-		message = gui;
-		texture = Resources.Load("Textures/GUI/" + gui) as Texture2D;
-		this.seconds = seconds;
-		anim = animation;
-		depth = layer;
-		timer = 0f;
-		alpha = (animation == displayanimations.NONE) ? 1f : 0f;
+	// A message given: its art, animation, time to show and time shown, depth and alpha.
+	public class Shown {
+		public Texture2D texture;
+		public displayanimations anim;
+		public float seconds, timer, alpha;
+		public int depth;
 	}
 
-	// Clears the message
+	/// <summary>
+	/// The last message given, empty once none is showing.
+	/// </summary>
+	public string message = string.Empty;
+	public List<Shown> shown = new List<Shown>();
+
+	// Shows the message for seconds beside those already showing; layer is its GUI depth (lower draws on top)
+	public void InitializeGUI(string gui, float seconds, displayanimations animation, int layer) {
+		message = gui;
+		shown.Add(new Shown { texture = Resources.Load("Textures/GUI/" + gui) as Texture2D, anim = animation, seconds = seconds, depth = layer, alpha = (animation == displayanimations.NONE) ? 1f : 0f });
+	}
+
+	// Clears the messages
 	public void Reset() {
 		message = string.Empty;
-		texture = null;
-		alpha = 0f;
+		shown.Clear();
 	}
 
 	// Unity Update
 	void Update() {
-		if(message == string.Empty) { return; }
-		timer += Time.deltaTime;
-		if(timer >= seconds) { Reset(); return; }
-		// Fades in over the first half and out over the second.
-		if(anim == displayanimations.FADEINOUT) { alpha = Mathf.PingPong(timer * 2f / seconds, 1f); }
+		foreach(Shown s in shown.ToArray()) {
+			s.timer += Time.deltaTime;
+			if(s.timer >= s.seconds) { shown.Remove(s); continue; }
+			// Fades in over the first half and out over the second.
+			if(s.anim == displayanimations.FADEINOUT) { s.alpha = Mathf.PingPong(s.timer * 2f / s.seconds, 1f); }
+		}
+		if(shown.Count == 0) { message = string.Empty; }
 	}
 
 	// Unity OnGUI
 	void OnGUI() {
-		if(texture == null) { return; }
-		GUI.depth = depth;
-		GUI.color = new Color(1f, 1f, 1f, alpha);
-		StereoGUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), texture, ScaleMode.ScaleToFit, true, 0f);
+		// The deepest first, so that lower depths draw on top.
+		foreach(Shown s in shown.OrderByDescending(m => m.depth)) {
+			if(s.texture == null) { continue; }
+			GUI.depth = s.depth;
+			GUI.color = new Color(1f, 1f, 1f, s.alpha);
+			StereoGUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), s.texture, ScaleMode.ScaleToFit, true, 0f);
+		}
 	}
 }

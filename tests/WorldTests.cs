@@ -79,6 +79,13 @@ run 26");
 		Assert.Equal(7f, z - Find("Chaser").transform.position.z, 1);
 	}
 
+	[Fact]
+	public void ProgressScreenAndObjectiveBothShowOnAFirstVisit()
+	{
+		Play(6);
+		Assert.Equal(new[] { "Textures/GUI/progress", "Textures/GUI/findclues" }, Get<GUIManager>("GUITextCam").shown.ConvertAll(s => s.texture.name));
+	}
+
 	// Runs frames for the seconds given; true if the light was on in any of them.
 	bool Lit(string light, float seconds)
 	{
