@@ -55,6 +55,37 @@ move Generator 0,0,2";
 		Assert.Equal(ObjectiveManager.objectives.ACTIVATEGENERATORS, ObjectiveManager.objective);
 	}
 
+	[Fact]
+	public void LateChaserEnableAfterTheChaseStartsKeepsItRunning()
+	{
+		Play(6, Generator + @"
+object Chaser
+add Chaser Animation
+add Chaser GenericNavmeshAgentController
+add Chaser ChaserAnimation
+add Chaser ChaserV2
+set Chaser ChaserV2 enabled false
+move Chaser 0,0,600");
+		// Lever 2 schedules the chaser 10-25 s later; the same lever pulled as lever 4 starts the chase first.
+		Run(@"set ""FPS/Main Camera"" PlayerScript progress 1
+tap Interact
+run 1
+set ""FPS/Main Camera"" PlayerScript progress 3
+set Generator interaction_player_switch bHighlightable true
+tap Interact
+run 26");
+		float z = Find("Chaser").transform.position.z;
+		Run("run 1");
+		Assert.Equal(7f, z - Find("Chaser").transform.position.z, 1);
+	}
+
+	[Fact]
+	public void ProgressScreenAndObjectiveBothShowOnAFirstVisit()
+	{
+		Play(6);
+		Assert.Equal(new[] { "Textures/GUI/progress", "Textures/GUI/findclues" }, Get<GUIManager>("GUITextCam").shown.ConvertAll(s => s.texture.name));
+	}
+
 	// Runs frames for the seconds given; true if the light was on in any of them.
 	bool Lit(string light, float seconds)
 	{
@@ -222,6 +253,21 @@ set Slam HomeSteadSlamDoor2 houseChaseTriggerToSetActive @Chase");
 		Run("run 7");
 		Assert.Null(Find("Chase").GetComponent<StartCharlieHouseChase>());
 		Assert.True(Find("Charlie").transform.position.z < 29f);
+	}
+
+	[Fact]
+	public void DoorClickedFromItsBackSideSwingsAwayAndClosesAgain()
+	{
+		Play(6, @"object Door/Back
+add Door BoxCollider
+add Door interaction_player_clickdoor
+add Door/Back interaction_player_doorhelper
+set Door/Back interaction_player_doorhelper bFrontSide false
+move Door 0,0,2");
+		Run("enter Door/Back\ntap Interact\nrun 1.5");
+		Assert.Equal(270f, Find("Door").transform.localEulerAngles.y, 1);
+		Run("tap Interact\nrun 1.5");
+		Assert.True(Get<interaction_player_clickdoor>("Door").isClosed());
 	}
 
 	const string Retry = @"object YouLose/RetryMenu/Retry
@@ -458,5 +504,28 @@ add Trees CollapseTrees");
 		Run("collide Trees/Tree\ncollide Trees/Tree");
 		EffectTrackerBehaviour fire = Get<EffectTrackerBehaviour>("Fire Emitter Small");
 		Assert.Single(fire.emissionPoints, new Vector3(5, 0, 5));
+	}
+
+	[Fact]
+	public void FlashbackKeepsFinishedLevelsUntilTheMainMenu()
+	{
+		Run("scene 4\n" + Menu + "scene 8\n" + Rig + "scene 15\n" + Rig + "scene 16\n" + Rig + @"object TVCam
+add TVCam Camera
+object KateItems
+object cb_39
+object KateHomesteadLevelCompletePoint
+object MetalWall_Door_Close
+object MetalWall_Door_Closed
+play 8
+run 1
+play 16
+run 1
+play 15
+run 1
+play 16
+run 1");
+		Assert.False(Find("KateItems").activeSelf);
+		Run("play 4\nrun 1");
+		Assert.False(FlashbackManager.kateLevelCompleted || FlashbackManager.homesteadLevelCompleted);
 	}
 }
