@@ -42,6 +42,7 @@ public class CameraAspect : MonoBehaviour
                 // 0.125 per side.
                 float tw1 = sh1 * (this.targetAspectWidth / this.targetAspectHeight);
                 ptw1 = tw1 / sw1;
+                pth1 = 1f;
                 half = (1f - ptw1) / 2f;
                 tx1 = half;
             }

@@ -28,10 +28,9 @@ public static class GameManager {
 	public static int timesKilled = 0;
 	public static int totalseconds = 0;
 	/// <summary>
-	/// Indexed by the loaded level number; level 18 or higher would go past the end of this 18-slot
-	/// array.
+	/// Indexed by the loaded level number, one slot for each level up to the trial level (18).
 	/// </summary>
-	public static int[] seconds = new int[18];
+	public static int[] seconds = new int[19];
 	public static bool loading = false;
 	public static int retry = 0;
 	public static bool MouseInverted = false;
@@ -294,6 +293,12 @@ public static class GameManager {
 					break;
 				case 4:
 					SaveManager.SetInt("MountainsTime" + DIFFICULTY,0);
+					break;
+				case 5:
+					SaveManager.SetInt("HomesteadTime" + DIFFICULTY,0);
+					break;
+				case 6:
+					SaveManager.SetInt("GenesisTime" + DIFFICULTY,0);
 					break;
 				}
 			}

@@ -171,14 +171,14 @@ public class GamePadMenuControl : MonoBehaviour
 		{
 			i++;
 			m_idx--;
-			if (i >= MenuOptions.Count)
-			{
-				return;
-			}
-
 			if (m_idx < 0)
 			{
 				m_idx = MenuOptions.Count - 1;
+			}
+
+			if (i >= MenuOptions.Count)
+			{
+				return;
 			}
 		}
 		MenuOptions[oldIndex].OnMouseExit();
@@ -208,13 +208,13 @@ public class GamePadMenuControl : MonoBehaviour
 		{
 			i++;
 			m_idx++;
-			if (i >= MenuOptions.Count)
-			{
-				return;
-			}
 			if (m_idx > MenuOptions.Count - 1)
 			{
 				m_idx = 0;
+			}
+			if (i >= MenuOptions.Count)
+			{
+				return;
 			}
 		}
 		MenuOptions[oldIndex].OnMouseExit();

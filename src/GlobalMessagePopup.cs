@@ -34,10 +34,10 @@ public class GlobalMessagePopup : MonoBehaviour
 				style = GameObject.FindObjectOfType<LoadingScreen>().guistyle;
 				background = TextureBuilder.CreateColoredTexture(new Color(0f,0f,0f,0.9f));
 				
-				// Confirm and cancel buttons are 200 px apart horizontally, just below screen
+				// Confirm and cancel buttons, 200 px wide, sit side by side just below screen
 				// centre.
-				confirmRect = new Rect((Screen.width/2)-300f,(Screen.height/2)+50f,400f,100f);
-				cancelRect = new Rect((Screen.width/2)-100f,(Screen.height/2)+50f,400f,100f);	
+				confirmRect = new Rect((Screen.width/2)-200f,(Screen.height/2)+50f,200f,100f);
+				cancelRect = new Rect((Screen.width/2),(Screen.height/2)+50f,200f,100f);	
 				
 				confirmHover = true;
 				// Hidden until shown, so OnGUI and Update do nothing at first.
@@ -125,12 +125,14 @@ public class GlobalMessagePopup : MonoBehaviour
 		{
 			cancelHover = false;
 			confirmHover = false;
+			// GUI rects count y down from the top; the mouse counts it up from the bottom.
+			Vector3 mouse = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0f);
 			
-			if(cancelRect.Contains(Input.mousePosition))
+			if(cancelRect.Contains(mouse))
 			{
 				cancelHover = true;
 			}
-			else if(confirmRect.Contains(Input.mousePosition))
+			else if(confirmRect.Contains(mouse))
 			{
 				confirmHover = true;
 			}

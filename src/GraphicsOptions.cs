@@ -232,13 +232,13 @@ public static class GraphicsOptions {
 				terrain.treeDistance = 450;
 				break;	
 			case 15:
-				terrain.treeMaximumFullLODCount = 100;
+				terrain.treeMaximumFullLODCount = 50;
 				terrain.treeCrossFadeLength = 50f;
 				terrain.treeBillboardDistance = 200;
 				terrain.treeDistance = 750;
 				break;
 			default:
-				terrain.treeMaximumFullLODCount = 100;
+				terrain.treeMaximumFullLODCount = 50;
 				terrain.treeCrossFadeLength = 50; 
 				terrain.treeBillboardDistance = 200;
 				terrain.treeDistance = 750;
@@ -254,14 +254,16 @@ public static class GraphicsOptions {
 		if(SaveManager.GetInt("TerrainDetail") < 2) { 
 			switch(Application.loadedLevel) {
 				case 6:
-					// The original data is cached before it is replaced, so that setting 2 can put
-					// it back.
-					terrainDataCache = terrain.terrainData;
+					// The original data is cached before it is replaced (not when it is already
+					// replaced), so that setting 2 can put it back.
+					if(terrain.terrainData != Resources.Load("Terrain/Terrain_02_Forest_Walkable_High", typeof(TerrainData)))
+						terrainDataCache = terrain.terrainData;
 					terrain.terrainData = Resources.Load("Terrain/Terrain_02_Forest_Walkable_High", typeof(TerrainData)) as TerrainData;
 					break;
 				case 15:
 					if(terrain.name == "Terrain_Base") {
-						terrainDataCache = terrain.terrainData;
+						if(terrain.terrainData != Resources.Load("Terrain/New Terrain 8 High", typeof(TerrainData)))
+							terrainDataCache = terrain.terrainData;
 						terrain.terrainData = Resources.Load("Terrain/New Terrain 8 High", typeof(TerrainData)) as TerrainData;
 					}
 					break;

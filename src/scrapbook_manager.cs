@@ -179,12 +179,12 @@ public class scrapbook_manager : MonoBehaviour {
 	void Remove(Transform dir) {
 		// Set before the tween so input is blocked at once.
 		busy = true;
-		// Stops any running tween on the current item.
-		iTween.StopByName("focused");
+		// Stops the current item's slide in, if it is still running.
+		iTween.StopByName("movein");
 		// Held in gone so Gone can destroy it after the slide.
 		gone = focused;
 		gone.collider.enabled = false;
-		iTween.MoveTo(gone, iTween.Hash("name", "moveout", "x", dir.position.x, "islocal", true, "time", 0.2f, "oncomplete", "Gone", "oncompletetarget", this.gameObject, "ignoretimescale", true));
+		iTween.MoveTo(gone, iTween.Hash("name", "moveout", "x", dir.localPosition.x, "islocal", true, "time", 0.2f, "oncomplete", "Gone", "oncompletetarget", this.gameObject, "ignoretimescale", true));
 	}
 
 	// Moves to the next item

@@ -34,5 +34,5 @@ public class slider_volume : slider_base {
 	}
 
 	// Returns Volume Value
-	public float GetValue() { return (slider.localPosition.x - min_local - 0.6f) / distance; }
+	public float GetValue() { return (slider.localPosition.x - min_local) / distance; }
 }

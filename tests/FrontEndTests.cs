@@ -150,12 +150,17 @@ mouse 960 540");
 		Assert.Equal(13.5f, knob.localPosition.x, 3);
 		Run("click " + Opt + "Up\nclick " + Opt + "Up");
 		Assert.Equal(14f, knob.localPosition.x, 3);
-		Assert.Equal(0.99f, AudioListener.volume, 3);
-		Assert.Equal(0.99f, SaveManager.GetFloat("Volume"), 3);
+		Assert.Equal(1.05f, AudioListener.volume, 3);
+		Assert.Equal(1.05f, SaveManager.GetFloat("Volume"), 3);
 		Run("drag " + Opt + "Volume\nup " + Opt + "Volume");
 		Assert.Equal(9f, knob.localPosition.x, 3);
-		Assert.Equal(0.49f, AudioListener.volume, 3);
-		Assert.Equal(0.49f, SaveManager.GetFloat("Volume"), 3);
+		Assert.Equal(0.55f, AudioListener.volume, 3);
+		Assert.Equal(0.55f, SaveManager.GetFloat("Volume"), 3);
+		// Reopened and released where it stands, the slider reads back the saved volume.
+		Find(Opt + "Volume").SetActive(false);
+		Find(Opt + "Volume").SetActive(true);
+		Run("up " + Opt + "Volume");
+		Assert.Equal(0.55f, SaveManager.GetFloat("Volume"), 3);
 	}
 
 	[Fact]

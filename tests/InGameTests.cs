@@ -22,7 +22,7 @@ public class InGameTests : GameTest
 	{
 		Stats.StatValues.Clear();
 		Stats.Achievements.Clear();
-		GameManager.seconds = new int[18];
+		System.Array.Clear(GameManager.seconds, 0, GameManager.seconds.Length);
 		AudioListener.volume = 1f;
 		AudioListener.pause = false;
 	}

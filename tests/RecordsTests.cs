@@ -222,7 +222,12 @@ add ""FPS/Main Camera"" CameraMotionBlur
 object Sunshine
 add Sunshine Sunshine
 object Ground
-add Ground Terrain");
+add Ground Terrain
+set GUICam CameraAspect targetAspectWidth 4
+set GUICam CameraAspect targetAspectHeight 3");
+		// A 4:3 view on the 16:9 screen is pillarboxed at the full height.
+		Rect r = Get<Camera>("GUICam").rect;
+		Assert.Equal(new[] { 0.125f, 0f, 0.75f, 1f }, new[] { r.x, r.y, r.width, r.height });
 		Assert.Equal(2, QualitySettings.vSyncCount);
 		Assert.Equal(30, Application.targetFrameRate);
 		Assert.Equal(0, QualitySettings.masterTextureLimit);
@@ -394,6 +399,14 @@ add Ground Terrain");
 		Assert.Equal(kept, GameManager.seconds[6]);
 	}
 
+	// The trial level has its own slot in the level times, so its clock runs like any other.
+	[Fact]
+	public void ClockTimesTheTrialLevel()
+	{
+		Play(GameManager.lvl_trial, Clock);
+		Assert.InRange(GameManager.seconds[GameManager.lvl_trial], 1, 2);
+	}
+
 	[Theory]
 	[InlineData(0, 60)]
 	[InlineData(2, 30)]
@@ -435,5 +448,19 @@ add Ground Terrain");
 		Play(level, "\nobject Ground\nadd Ground Terrain\nobject \"Far Background\"\nadd \"Far Background\" Terrain");
 		Assert.Equal(density, Get<Terrain>("Ground").detailObjectDensity);
 		Assert.Equal(1f, Get<Terrain>("Far Background").detailObjectDensity);
+	}
+
+	// The base terrain swapped for its high-detail data (the settings are applied twice as a level
+	// starts) gets the scene's own data back at the lowest setting.
+	[Theory]
+	[InlineData(6)]
+	[InlineData(15)]
+	public void TerrainDetailTwoPutsBackTheScenesTerrainData(int level)
+	{
+		Play(level, "\nobject Setup\nadd Setup Setup\nobject Terrain_Base\nadd Terrain_Base Terrain\nset Terrain_Base Terrain terrainData asset Base");
+		Assert.NotEqual("Base", Get<Terrain>("Terrain_Base").terrainData.name);
+		SaveManager.SetInt("TerrainDetail", 2);
+		Run("play " + level + "\nrun 1");
+		Assert.Equal("Base", Get<Terrain>("Terrain_Base").terrainData.name);
 	}
 }
