@@ -3,19 +3,19 @@ using System.Collections.Generic;
 
 public static class SteamCloudManager {
 	/// <summary>
-	/// Replaces the in-memory prefs with "key=value," pairs read from a 4 KB cloud file. Entries
-	/// that do not have exactly one '=' are skipped.
+	/// Replaces the in-memory prefs with "key=value," pairs read from a 4 KB cloud file, when the
+	/// read returns data. Values are unescaped. Entries that do not have exactly one '=' are skipped.
 	/// </summary>
 	public static void LoadFromSteam() {
 		if(Steamworks.SteamInterface == null) {
 			return;
 		}
 		
-		SaveManager.SetInt("debug", 0);
-		SaveManager.playerPref = new Dictionary<string, string>();
-		
 		byte[] data = new byte[4096];
-		Steamworks.SteamInterface.Cloud.Read("SteamCloud", data);
+		if(Steamworks.SteamInterface.Cloud.Read("SteamCloud", data) > 0) {
+			SaveManager.SetInt("debug", 0);
+			SaveManager.playerPref = new Dictionary<string, string>();
+		}
 		// The unused bytes of the buffer stay zero and decode as trailing characters in the last
 		// entry.
 		string[] split = ByteArrayToString(data).Split(new char[]{','});
@@ -24,26 +24,33 @@ public static class SteamCloudManager {
 			if(prefData.Length != 2) { 
 				continue;
 			}
-			SaveManager.SetString(prefData[0], prefData[1]);
+			SaveManager.SetString(prefData[0], System.Uri.UnescapeDataString(prefData[1]));
 		}
 		
 		RemindSteamOfAchievementProgress();
 	}
 	
 	public static void SaveToSteam() {
+		if(Steamworks.SteamInterface == null) {
+			return;
+		}
+		
 		SteamStatsManager.UpdateStat("FAILED_PAUSES", SaveManager.GetInt("FailedPause"), false);
 		SteamStatsManager.UpdateStat("STEPS_TAKEN", SaveManager.GetInt("StepsTaken"), false);
 		RemindSteamOfAchievementProgress();
 			
 		string playerprefsData = string.Empty;
 		foreach(KeyValuePair<string, string> kvp in SaveManager.playerPref) {
-			playerprefsData += kvp.Key + "=" + kvp.Value + ",";
+			// Values are escaped, so their commas and '=' signs do not split the entries.
+			playerprefsData += kvp.Key + "=" + System.Uri.EscapeDataString(kvp.Value) + ",";
 		}
 		// String.Remove returns a new string, so this discarded result leaves the trailing comma
 		// in place.
-		playerprefsData.Remove(playerprefsData.Length - 1);
+		if(playerprefsData.Length > 0) {
+			playerprefsData.Remove(playerprefsData.Length - 1);
+		}
 		
-		// Values are encoded as ASCII, so non-ASCII characters are written as '?'.
+		// The text is encoded as ASCII, so non-ASCII characters in keys are written as '?'.
 		Debug.Log("SteamCloud Write " + playerprefsData + " Result: " + Steamworks.SteamInterface.Cloud.Write("SteamCloud", StringToByteArray(playerprefsData)));
 	}
 	

@@ -45,7 +45,7 @@ public static class SteamStatsManager
 		
 		/// <summary>
 		/// Until the first UserStatsReceived arrives, calls are queued and a stats request is sent.
-		/// Only stat and val are queued, so replayed entries always use increment = true.
+		/// Replayed entries keep their increment flag.
 		/// </summary>
 		public static void UpdateStat (string stat, int val, bool increment = true)
 		{
@@ -62,10 +62,15 @@ public static class SteamStatsManager
 							stats = new List<string> ();
 						}
 				
+						if (increments == null) {
+							increments = new List<bool> ();
+						}
+				
 						statvals.Add (val);
 						stats.Add (stat);
-						// Each queued call sends its own request. Each UserStatsReceived callback
-						// replays at most one queued entry.
+						increments.Add (increment);
+						// Each queued call sends its own request. The first UserStatsReceived
+						// callback that reports OK replays every queued entry.
 						GetUserStats ();
 						return;
 				}
@@ -100,6 +105,7 @@ public static class SteamStatsManager
 		
 		static List<int> statvals;
 		static List<string> stats;
+		static List<bool> increments;
 
 		static Dictionary<string, int> hl;
 		
@@ -197,9 +203,9 @@ public static class SteamStatsManager
 		}
 
 		/// <summary>
-		/// LeaderBoardFound reads score and leaderboard from these statics, so they describe the
-		/// most recent lookup. Queued entries keep the raw key, and the name is resolved when they
-		/// are dequeued.
+		/// LeaderBoardFound reads score and leaderboard from these statics, so while a lookup is
+		/// pending (busy) later updates are queued. Queued entries keep the raw key, and the name is
+		/// resolved when they are dequeued.
 		/// </summary>
 		public static void UpdateLeaderBoard (string pleaderboard, int pscore)
 		{
@@ -207,6 +213,7 @@ public static class SteamStatsManager
 					return;
         
 				if (!busy){
+						busy = true;
 						score = pscore;
 						leaderboard = GetLeaderboardName(pleaderboard);
 						Steamworks.SteamInterface.Stats.FindLeaderboard (leaderboard);
@@ -233,6 +240,7 @@ public static class SteamStatsManager
                 if (failure) {
                         if (Debug.isDebugBuild)
                                 Debug.LogWarning ("Leaderboard: " + leaderboard + " could not be found.");                        
+                        busy = false;
                         return;
                 }
 
@@ -241,13 +249,14 @@ public static class SteamStatsManager
 
 				DownloadLeaderBoardEntries (result.Leaderboard);
 
+                busy = false;
 				if (scores != null && scores.Count > 0) {
-						UpdateLeaderBoard (leaderboards [0], scores [0]);
+						string next = leaderboards [0];
+						int nextscore = scores [0];
 						leaderboards.RemoveAt (0);
 						scores.RemoveAt (0);
+						UpdateLeaderBoard (next, nextscore);
 				}
-        
-                busy = false;
         }
 		
 		private static void DownloadLeaderBoardEntries (LeaderboardHandle handle)
@@ -285,12 +294,11 @@ public static class SteamStatsManager
         }
 		
 		/// <summary>
-		/// ready is set before the app and result checks, so any callback, even a failed one, ends
-		/// the queuing in UpdateStat.
+		/// ready is set after the app and result checks, so only a callback that delivers this
+		/// app's stats ends the queuing in UpdateStat.
 		/// </summary>
 		private static void UserStatsReceived (UserStatsReceived value)
 		{
-				ready = true;
 				int tmp;
 
 				// Stats callbacks for other app IDs are ignored.
@@ -301,12 +309,14 @@ public static class SteamStatsManager
 								Debug.LogError ("Failed to download stats.");
 						return;
 				}
+				ready = true;
 		
-				// Replays the oldest queued stat, now that ready is true.
-				if (stats != null && stats.Count > 0) {
-						UpdateStat (stats [0], statvals [0]);
+				// Replays the queued stats in order, now that ready is true.
+				while (stats != null && stats.Count > 0) {
+						UpdateStat (stats [0], statvals [0], increments [0]);
 						stats.RemoveAt (0);
 						statvals.RemoveAt (0);								
+						increments.RemoveAt (0);
 				}
 				
 				if (Steamworks.SteamInterface.Stats.GetStat ("FAILED_PAUSES", out tmp)) {

@@ -193,6 +193,25 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 		Assert.Equal(1, SaveManager.GetInt("6"));
 		Assert.Equal(",TOPDOG_ACHIEVEMENT_1,TOPPOSSE_ACHIEVEMENT_1", SaveManager.GetString("Achievements"));
 		Assert.Contains("TOPPOSSE_ACHIEVEMENT_1", Stats.Achievements);
+
+		// Without Steam a save still works; a machine without local saves gets the achievements list.
+		Steam steam = Steamworks.SteamInterface;
+		Steamworks.SteamInterface = null;
+		System.Exception error = Record.Exception(SaveManager.Save);
+		Steamworks.SteamInterface = steam;
+		Assert.Null(error);
+		EngineHost.PrefsPath = Path.Combine(folder, "other.txt");
+		SaveManager.playerPref = null;
+		Assert.Equal(",TOPDOG_ACHIEVEMENT_1,TOPPOSSE_ACHIEVEMENT_1", SaveManager.GetString("Achievements"));
+
+		// A second post made while the first board is still being looked up waits for it.
+		Steamworks.SteamInterface = new Steam { Cloud = steam.Cloud };
+		typeof(SteamStatsManager).GetField("init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		bool posted = false;
+		Stats.LeaderboardFindResult += (r, f) => { if (!posted) { posted = true; SteamStatsManager.UpdateLeaderBoard("IntroTime", 300); } };
+		SteamStatsManager.UpdateLeaderBoard("ForestTime", 200);
+		Assert.Equal(200, Stats.Leaderboards["Level 2 - Forest: Time"].Rows[0].Score);
+		Assert.Equal(300, Stats.Leaderboards["Level 1 - Intro: Time"].Rows[0].Score);
 	}
 
 	[Fact]
@@ -349,6 +368,10 @@ add Ground Terrain");
 		SteamStatsManager.SetAchievement("X");
 		SteamStatsManager.SetAchievement("X", false);
 		Assert.Equal(",X", SaveManager.GetString("Achievements"));
+		// Before the stats arrive the call is queued, and its replay still sets.
+		Stats.StatValues["S"] = 9;
+		SteamStatsManager.UpdateStat("S", 5, false);
+		Assert.Equal(5, Stats.StatValues["S"]);
 		Stats.StatValues["S"] = 5;
 		SteamStatsManager.UpdateStat("S", 3);
 		Assert.Equal(8, Stats.StatValues["S"]);
