@@ -212,6 +212,7 @@ set Intro/MAIN GamePadMenuControl MenuOptions @Intro/MAIN/Forest;@Intro/MAIN/Opt
 		SteamStatsManager.UpdateLeaderBoard("ForestTime", 200);
 		Assert.Equal(200, Stats.Leaderboards["Level 2 - Forest: Time"].Rows[0].Score);
 		Assert.Equal(300, Stats.Leaderboards["Level 1 - Intro: Time"].Rows[0].Score);
+		Steamworks.SteamInterface = steam;
 	}
 
 	[Fact]
