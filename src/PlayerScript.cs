@@ -153,7 +153,7 @@ public class PlayerScript : BaseScript
                     if (chaser != null && !chaser.enabled && progress >= 1 && Application.loadedLevel == 7) chaser.isEnabled(true);
                     // Keeps progress plus level at or below necessaryprogress. With 8 needed, a
                     // level bump from 6+2 is refused.
-                    if (progress + level <= necessaryprogress)
+                    if (progress + level < necessaryprogress)
                         ProgressChange(progress, level + 1);
                 }
             }

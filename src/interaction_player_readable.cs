@@ -65,7 +65,7 @@ public class interaction_player_readable : interaction_player_object
 			ovrtheatre = scrapBook.ovrtheatre;
 			movietheatre = scrapBook.movietheatre;
 		}
-		else
+		else if (scrapBook2 != null)
 		{
 			ovrtheatre = scrapBook2.ovrtheatre;
 			movietheatre = scrapBook2.movietheatre;
@@ -94,13 +94,13 @@ public class interaction_player_readable : interaction_player_object
     }
 	public void OnMouseDown( )
 	{
-		if (!triggered && scrapbookmenu_go.activeInHierarchy)
+		if (!triggered && scrapbookmenu_go != null && scrapbookmenu_go.activeInHierarchy)
 			StartDisplay();
 	}
 
 	private void OnMouseOver()
 	{
-		if (!highlighted && scrapbookmenu_go.activeInHierarchy)
+		if (!highlighted && scrapbookmenu_go != null && scrapbookmenu_go.activeInHierarchy)
 		{
 			highlighted = true;
 			renderer.material.SetColor("_Color", new Color(1f, 1f, 1f, 1f));
@@ -109,7 +109,7 @@ public class interaction_player_readable : interaction_player_object
 
 	private void OnMouseExit()
 	{
-		if (highlighted && scrapbookmenu_go.activeInHierarchy)
+		if (highlighted && scrapbookmenu_go != null && scrapbookmenu_go.activeInHierarchy)
 		{
 			highlighted = false;
 			renderer.material.SetColor("_Color", new Color(0.2f, 0.2f, 0.2f, 1f));
@@ -150,7 +150,7 @@ public class interaction_player_readable : interaction_player_object
 			if (controls != null)
 			{
 				
-				if (!scrapbookmenu_go.activeInHierarchy)
+				if (scrapbookmenu_go == null || !scrapbookmenu_go.activeInHierarchy)
 				{
 					// In play mode the page is moved 500 units down out of view instead of being
 					// destroyed.

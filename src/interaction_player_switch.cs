@@ -117,8 +117,9 @@ public class interaction_player_switch : interaction_player_object
 			{			
 				if (!Game.chaserv2.enabled)
 				{
-					// Cancels the pending delayed EnableChaser so it is not enabled twice.
-					CancelInvoke();
+					// Cancels the pending delayed EnableChaser of every lever so it is not enabled twice.
+					foreach (interaction_player_switch switches in FindObjectsOfType(typeof (interaction_player_switch)) as interaction_player_switch[])
+						switches.CancelInvoke("EnableChaser");
 					EnableChaser();
 				}
 			}

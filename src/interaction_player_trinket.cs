@@ -47,7 +47,10 @@ public class interaction_player_trinket : interaction_player_object
 			}
 			
 			audioEngine.key.Play(1f, null, string.Empty, 500f, false);
-			// Moved to the origin to take it out of play.
+			// Moved to the origin to take it out of play, its flashing stopped.
+			StopAllCoroutines();
+			light.enabled = false;
+			particles.maxEmission = 0;
 			transform.position = Vector3.zero;
 		}
 	}

@@ -21,7 +21,7 @@ public class inventory_player_flashlight : BaseScript
 		rVolumeLight = transform.parent.FindChild("V-Light").renderer;
 		rVolumeLight.enabled = false;
 		// Light is off unless the flashlight is already on.
-		light.intensity = BoolToInt( bFlashlightIsOn );
+		if (!bFlashlightIsOn) light.intensity = 0f;
 		
 		// Hides the volume light again after 0.2 s in case something re-enabled it.
 		Invoke("Delay", 0.2f);
@@ -171,7 +171,7 @@ public class inventory_player_flashlight : BaseScript
 		
 		if (fBatteryLife < 50f)
 		{
-			if (IsInvoking("TweenLightIntensity"))
+			if (((fBatteryLife + 1f) / 100) * 2f < transform.light.intensity)
 			{
 				StopAllCoroutines();
 				// Snaps to the previous step's target before starting a new fade down.
@@ -186,7 +186,7 @@ public class inventory_player_flashlight : BaseScript
 			// An empty battery turns the light off through the normal toggle.
 			ToggleFlashlight();
 			fBatteryLife = 0;
-			CancelInvoke();
+			CancelInvoke("DrainLife");
 		}
 	}
 	
@@ -206,7 +206,7 @@ public class inventory_player_flashlight : BaseScript
 		
 		if (bLineMode)
 		{
-			flashlight.light.intensity = intensityCache;
+			flashlight.light.intensity = fBatteryLife > 50f ? intensityCache : (fBatteryLife / 100f) * 2f;
 			flashlight.light.spotAngle = 50f;
 			if (Application.loadedLevel == 6)
 			{
@@ -220,8 +220,8 @@ public class inventory_player_flashlight : BaseScript
 		}
 		else
 		{
-			// Line mode is a narrow, brighter, longer beam; leaving it restores the cached
-			// intensity.
+			// Line mode is a narrow, brighter, longer beam; leaving it restores the raised beam's
+			// intensity for the battery left.
 			flashlight.light.intensity = 2f;
 			flashlight.light.spotAngle = 15f;
 			flashlight.light.range = 250f;

@@ -180,14 +180,16 @@ public class InGameTests : GameTest
 		Assert.Equal(0f, f.light.intensity);
 	}
 
+	// Three taps: on, off and on again.
 	[Theory]
-	[InlineData(100f, 0.5f, true, "progress")]
-	[InlineData(30f, 0.6f, true, "progress")]
-	[InlineData(0f, 0f, false, "flashlightdead")]
-	public void RaisedBeamFollowsTheBattery(float battery, float intensity, bool on, string message)
+	[InlineData(100f, 0.5f, true, "progress", 1)]
+	[InlineData(30f, 0.6f, true, "progress", 1)]
+	[InlineData(0f, 0f, false, "flashlightdead", 1)]
+	[InlineData(30f, 0.6f, true, "progress", 3)]
+	public void RaisedBeamFollowsTheBattery(float battery, float intensity, bool on, string message, int taps)
 	{
 		Play(8, "set " + Light + " fBatteryLife " + battery);
-		Run("run 0.1\ntap Flashlight\nrun 0.5");
+		for (int i = 0; i < taps; i++) Run("run 0.1\ntap Flashlight\nrun 0.5");
 		Assert.Equal(on, Game.flashlight.isOn());
 		Assert.Equal(intensity, Game.flashlight.light.intensity, 3);
 		Assert.Equal(message, Message);
@@ -274,10 +276,13 @@ add BatteryLife hud_player_batterylife");
 
 	// ---- pages and notes ----
 
-	[Fact]
-	public void ReadingAPageCollectsIt()
+	// The pause menu's scrapbook may be hidden when the level loads, so the page finds no menu.
+	[Theory]
+	[InlineData("")]
+	[InlineData(" inactive")]
+	public void ReadingAPageCollectsIt(string book)
 	{
-		Play(6, Page);
+		Run("scene 6\n" + Rig.Replace("Scrapbook Menu\"\n", "Scrapbook Menu\"" + book + "\n") + Page + "play 6\nrun 1");
 		Run("tap Interact\nrun 0.3");
 		Assert.False(Controls.pauseable);
 		Assert.Equal(-500f, Find("cb_01").transform.position.y);

@@ -107,11 +107,13 @@ object B/L
 add B/L Light
 add B/L ParticleEmitter
 add B interaction_player_trinket
-set A interaction_player_trinket nextTrinket @B");
+set A interaction_player_trinket nextTrinket @B
+set A interaction_player_trinket first true");
 		Assert.False(Lit("B/L", 7));
 		Run("tap Interact");
 		Assert.True(Lit("B/L", 7));
 		Assert.Equal(Vector3.zero, Find("A").transform.position);
+		Assert.False(Lit("A/L", 7));
 	}
 
 	const string Tape = @"object MetalWall_Door_Close
