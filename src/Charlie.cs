@@ -25,7 +25,7 @@ public class Charlie : MonoBehaviour
 	{
 		if (other.gameObject == Game.player && !Game.view.lost)
 		{
-			base.transform.parent.rotation = Quaternion.LookRotation(Game.player.transform.position);
+			base.transform.parent.rotation = Quaternion.LookRotation(Game.player.transform.position - base.transform.parent.position);
 			if (this.anim != null)
 			{
 				this.anim.SetBool("Attacking", true);
@@ -38,7 +38,7 @@ public class Charlie : MonoBehaviour
 	{
 		if (other.gameObject == Game.player)
 		{
-			base.transform.parent.rotation = Quaternion.LookRotation(Game.player.transform.position);
+			base.transform.parent.rotation = Quaternion.LookRotation(Game.player.transform.position - base.transform.parent.position);
 			if (this.anim != null)
 			{
 				this.anim.SetBool("Attacking", false);
@@ -134,12 +134,12 @@ public class Charlie : MonoBehaviour
 	private void OnGUI()
 	{
 		int num;
-		// Picks a different image from the last; with a single image this loops forever.
+		// Picks a different image from the last, where there is more than one.
 		do
 		{
 			num = UnityEngine.Random.Range(0, this.ScaryImages.Length);
 		}
-		while (num == this.lastimage);
+		while (num == this.lastimage && this.ScaryImages.Length > 1);
 		this.lastimage = num;
 		if (!this.gameover)
 		{

@@ -121,12 +121,13 @@ public class CharlieBasement : MonoBehaviour
 			this.anim.SetBool("Crouching", true);
 			this.anim.SetBool("Attacking", false);
 		}
+		Vector3 figure = base.transform.position;
 		base.transform.position = this.position;
 		base.transform.rotation = this.rotation;
 		yield return null;
 		base.enabled = false;
-		// Pushes the player away from the figure, a normalized direction scaled to a third.
-		Game.mover.AddForce((Game.player.transform.position - base.transform.position).normalized / 3f);
+		// Pushes the player away from where the figure stood, a normalized direction scaled to a third.
+		Game.mover.AddForce((Game.player.transform.position - figure).normalized / 3f);
 		yield break;
 	}
 
@@ -137,7 +138,7 @@ public class CharlieBasement : MonoBehaviour
 		{
 			num = UnityEngine.Random.Range(0, this.ScaryImages.Length);
 		}
-		while (num == this.lastimage);
+		while (num == this.lastimage && this.ScaryImages.Length > 1);
 		this.lastimage = num;
 		this.show = this.ScaryImages[num];
 		StereoGUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.show, ScaleMode.StretchToFill, true, 0f);

@@ -8,8 +8,9 @@ public class FireGone : MonoBehaviour
 	{
 		if (other.gameObject == Game.player)
 		{
-			// Hides this trigger object itself; the fire field is not touched here.
+			// Hides this trigger object and the fire.
 			gameObject.SetActive(false);
+			fire.SetActive(false);
 		}
 	}
 }

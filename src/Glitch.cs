@@ -192,7 +192,7 @@ public class Glitch : ImageEffectsBaseScript
 		{
 			// Three layered loops: san1 follows intensity over 0..100, san2 starts above 30 and
 			// san3 above 60; intensity 80 gives san3 0.5.
-			if (glitchIntensity > 60.0f) san3 = (glitchIntensity - 60.0f)/40.0f; 
+			if (glitchIntensity > 60.0f) {san2 = (glitchIntensity - 30.0f)/70.0f; san3 = (glitchIntensity - 60.0f)/40.0f;} 
 			else if (glitchIntensity > 30.0f) {san2 = (glitchIntensity - 30.0f)/70.0f; san3 = 0.0f;} 
 			else {san2 = 0.0f; san3 = 0.0f;}
 			

@@ -78,7 +78,7 @@ public class HouseInterior : MonoBehaviour
 			if (toggle)
 			{
 				s = Mathf.Lerp(shaftIntensity, 0, (Time.time - startTime)/1.5f);
-				l = Mathf.Lerp(0.5f, 0, (Time.time - startTime)/1.5f);
+				l = Mathf.Lerp(lightIntensity, 0, (Time.time - startTime)/1.5f);
 			}
 			else
 			{

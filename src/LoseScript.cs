@@ -85,6 +85,11 @@ public class LoseScript : BaseScript
 		
 		glitch.SetCamera(gameObject);
 		
+		if (loadlevel != 9999)
+		{
+			loadOnceComplete = loadlevel;
+		}
+		
 		if (effect)
 		{
 			// Effect starts after a random 0 to 2 second delay.
@@ -96,11 +101,6 @@ public class LoseScript : BaseScript
 		}
 		
 		if (sun != null) sun.enabled = false;
-		
-		if (loadlevel != 9999)
-		{
-			loadOnceComplete = loadlevel;
-		}
 	}
 	
 	public void StartLostEffect()
@@ -161,7 +161,14 @@ public class LoseScript : BaseScript
 		
 		Screen.lockCursor = false;
 		
-		StartCoroutine(ToggleRetryMenu(true));
-		StartCoroutine("Quit");	
+		if (loadOnceComplete != -9999)
+		{
+			Load(loadOnceComplete, LoadingScreen.loadScreens.DEFAULT, true);
+		}
+		else
+		{
+			StartCoroutine(ToggleRetryMenu(true));
+			StartCoroutine("Quit");	
+		}
 	}
 }

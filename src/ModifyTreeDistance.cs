@@ -35,14 +35,15 @@ public class ModifyTreeDistance : MonoBehaviour {
 			normalTreeDistance = terrain.treeDistance;
 			yield return new WaitForSeconds(1f);
 			while(true) {
-				// While inside the radius, the check alternates each second between starting and
-				// stopping the adjustment, because running flips back to false.
+				// Entering the radius starts the adjustment; leaving it stops it and restores the
+				// normal tree distance.
 				if(Vector3.Distance(thisPosition, playerTransform.position) < activationDistance && !running) {
 					running = true;
 					StartCoroutine("AdjustTreeDistance");
-				} else {
+				} else if(Vector3.Distance(thisPosition, playerTransform.position) >= activationDistance && running) {
 					running = false;
 					StopCoroutine("AdjustTreeDistance");
+					terrain.treeDistance = normalTreeDistance;
 				}
 				yield return new WaitForSeconds(1f);
 			}

@@ -39,8 +39,8 @@ public class MountainAudio : AudioEngine
         this.withinsight = new ClipContainer(Resources.LoadAll("Sounds/Music/Game/withinsight"), this.Music, 1, new Vector2(0f, 0f), false, false, false, 128, false);
         this.chaserscream = new ClipContainer(Resources.LoadAll("Sounds/NonPlayer/Chaser/Scream"), this.NonPlayer, 1, new Vector2(-0.1f, 0.1f), false, false, false, 128, false);
         this.chaserbreath = new ClipContainer(Resources.LoadAll("Sounds/NonPlayer/Chaser/Breathing"), this.NonPlayer, 1, new Vector2(-0.1f, 0.1f), false, false, false, 128, false);
-        this.chaserpunch = new ClipContainer(Resources.LoadAll("Sounds/NonPlayer/Chaser/Caught"), this.NonPlayer, 1, new Vector2(-0.1f, 0.1f), false, false, false, 128, false);
-        this.chasercaught = new ClipContainer(Resources.LoadAll("Sounds/NonPlayer/Chaser/Punch"), this.NonPlayer, 1, new Vector2(-0.1f, 0.1f), false, false, false, 128, false);
+        this.chaserpunch = new ClipContainer(Resources.LoadAll("Sounds/NonPlayer/Chaser/Punch"), this.NonPlayer, 1, new Vector2(-0.1f, 0.1f), false, false, false, 128, false);
+        this.chasercaught = new ClipContainer(Resources.LoadAll("Sounds/NonPlayer/Chaser/Caught"), this.NonPlayer, 1, new Vector2(-0.1f, 0.1f), false, false, false, 128, false);
         this.npfootstepsRunTile = new ClipContainer(Resources.LoadAll("Sounds/Foley/Footsteps/Tile/Run"), this.NonPlayer, 3, new Vector2(-0.2f, 0.15f), false, false, false, 128, false);
         this.npproceduralFoley = new ClipContainer(Resources.LoadAll("Sounds/Foley/Clothing"), this.NonPlayer, 2, new Vector2(-0.1f, 0.1f), false, false, false, 128, false);
         this.wrestle = new ClipContainer(Resources.LoadAll("Sounds/Foley/Wrestle"), this.FoleySystem, 1, new Vector2(-0.1f, 0.1f), false, false, false, 128, false);

@@ -43,9 +43,9 @@ public class ProgressMarker : MonoBehaviour
 
             if (Game.view.progress >= 1) ObjectiveManager.SetObjective(ObjectiveManager.objectives.ESCAPE, false);
 
-            // The final marker stops both particle emitters. This needs followplayer and embers
-            // assigned even when the quality check above skipped them.
-            if (Game.view.progress == Game.view.necessaryprogress)
+            // The final marker stops both particle emitters where the level has the follower (and
+            // with it the embers), even when the quality check above skipped them.
+            if (followplayer != null && Game.view.progress == Game.view.necessaryprogress)
             {
                 followplayer.GetComponent<ParticleEmitter>().emit = false;
                 embers.GetComponent<ParticleEmitter>().emit = false;

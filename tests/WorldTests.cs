@@ -185,6 +185,16 @@ move Charlie 0,0,20");
 	}
 
 	[Fact]
+	public void CharlieTurnsToThePlayerOnEnterAndExit()
+	{
+		Play(6, "object Charlie/charlie\nadd Charlie/charlie Animator\nobject Charlie/Trigger\nadd Charlie/Trigger Charlie\nmove Charlie 10,0,5");
+		Run("move FPS 0,0,5\nenter Charlie/Trigger");
+		Assert.Equal(270f, Find("Charlie").transform.eulerAngles.y, 1);
+		Run("move FPS 20,0,5\nexit Charlie/Trigger");
+		Assert.Equal(90f, Find("Charlie").transform.eulerAngles.y, 1);
+	}
+
+	[Fact]
 	public void ToyStartsCharliesAttackOnce()
 	{
 		Play(6, @"object Actor inactive
@@ -323,11 +333,13 @@ add YouLose Vignetting
 		Assert.Equal(4, Application.loadedLevel);
 	}
 
-	[Fact]
-	public void LossWithALevelLoadsItInsteadOfTheRetryMenu()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void LossWithALevelLoadsItInsteadOfTheRetryMenu(bool effect)
 	{
 		Play(6, Retry);
-		Game.endgame.PlayerLost(true, 9);
+		Game.endgame.PlayerLost(effect, 9);
 		Run("run 7");
 		Assert.Equal(9, Application.loadedLevel);
 	}
@@ -430,6 +442,23 @@ add Wall FireWall");
 		Run("run 3");
 		Assert.True(Game.view.lost);
 		Assert.Contains("ESCAPED_ACHIEVEMENT_1", SaveManager.GetString("Achievements"));
+	}
+
+	[Fact]
+	public void LastProgressMarkerWithoutTheFollowerRaisesNoError()
+	{
+		Play(6, "object SlenderMan\nadd SlenderMan SlenderMan\nset SlenderMan SlenderMan speed 0\nmove SlenderMan 0,0,500\nobject Marker\nadd Marker ProgressMarker\nset \"FPS/Main Camera\" PlayerScript progress 7");
+		Run("enter Marker");
+		Assert.Equal(8, Game.view.progress);
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
+
+	[Fact]
+	public void FireTriggerPutsOutTheFire()
+	{
+		Play(9, "object Fire\nobject Gone\nadd Gone FireGone\nset Gone FireGone fire @Fire");
+		Run("enter Gone");
+		Assert.False(Find("Fire").activeSelf || Find("Gone").activeSelf);
 	}
 
 	const string Fire = @"object ""FirePoints/Fire Large""
