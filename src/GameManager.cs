@@ -278,7 +278,7 @@ public static class GameManager {
 			seconds[i] = 0;
 			if (full) { 
 				switch(i) {
-				// These cases match indices 0 to 4, not the level constants that UpdateTimes uses.
+				// These cases match indices 0 to 6, not the level constants that UpdateTimes uses.
 				case 0:
 					SaveManager.SetInt("IntroTime" + DIFFICULTY,0);
 					break;
