@@ -11,10 +11,10 @@ public class AIAnimationEvents : BaseScript
 {
 	private void Start()
 	{
-		// Either nav or nav2 is used below depending on which one is non-null; one of the two must
+		// Either nav or navAgent is used below depending on which one is non-null; one of the two must
 		// exist on the parent.
 		this.nav = base.transform.parent.GetComponent<MoveWithAnimation>();
-		this.nav2 = base.transform.parent.GetComponent<GenericNavmeshAgentController>();
+		this.navAgent = base.transform.parent.GetComponent<GenericNavmeshAgentController>();
 		this.anim = base.transform.parent.GetComponent<ChaserAnimation>();
 		// The camera is later parented to this head joint, so the path must match the rig's
 		// hierarchy.
@@ -63,11 +63,11 @@ public class AIAnimationEvents : BaseScript
 		{
 			// Targets a point past the player on the line from the chaser, e.g. chaser at 0 and
 			// player at 2 gives 4, so it lunges through the player.
-			this.nav.SetDestination(player.transform.position + (player.transform.position - base.transform.position) * 1f);
+			this.nav.SetDestination(player.transform.position + (player.transform.position - base.transform.position));
 		}
 		else
 		{
-			this.nav2.SetDestination(player.transform.position + (player.transform.position - base.transform.position) * 1f, false);
+			this.navAgent.SetDestination(player.transform.position + (player.transform.position - base.transform.position), false);
 		}
 		audioEngine.wrestle.Play(1f, null, string.Empty, 500f, false);
 	}
@@ -80,7 +80,7 @@ public class AIAnimationEvents : BaseScript
 		}
 		else
 		{
-			this.nav2.OnTargetReached();
+			this.navAgent.OnTargetReached();
 		}
 		glitch.GlitchEffect(0.8f, 35f);
 		// The camera is unparented, moved to the chaser, then reparented to the head joint, in
@@ -251,7 +251,6 @@ public class AIAnimationEvents : BaseScript
 			}
 			yield return null;
 		}
-		yield break;
 	}
 
 	/// <summary>
@@ -397,7 +396,6 @@ public class AIAnimationEvents : BaseScript
 		CameraManager.GetCurrentCamera(wepcam).SetActive(false);
 		CameraManager.GetCurrentCamera(guicam).SetActive(false);
 		CameraTransitions.Stop(0f);
-		yield break;
 	}
 
 	public GameObject laurendead;
@@ -410,7 +408,7 @@ public class AIAnimationEvents : BaseScript
 
 	private MoveWithAnimation nav;
 
-	private GenericNavmeshAgentController nav2;
+	private GenericNavmeshAgentController navAgent;
 
 	private ChaserAnimation anim;
 

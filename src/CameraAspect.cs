@@ -8,51 +8,42 @@ public class CameraAspect : MonoBehaviour
 
     public float targetAspectHeight = 9f;
 
-    public CameraAspect()
-    {
-    }
-
     public IEnumerator RefreshAspect()
     {
-        float sw1;
-        float sh1;
-        float th1;
-        float ptw1;
-        float pth1;
-        float tx1;
-        float ty1;
-        float half;
+        float screenWidth;
+        float screenHeight;
+        float targetHeight;
+        float viewportWidth;
+        float viewportHeight;
+        float viewportX;
+        float viewportY;
         while (true)
         {
             yield return new WaitForSeconds(0.01f);
-            sw1 = (float)Screen.width;
-            sh1 = (float)Screen.height;
-            // Letterboxes or pillarboxes to the target ratio. At 1920×1200 and 16:9, th1 is 1080
-            // and pth1 is 0.9, leaving 0.05 bars top and bottom.
-            th1 = sw1 * (this.targetAspectHeight / this.targetAspectWidth);
-            ptw1 = 1f;
-            pth1 = 1f;
-            tx1 = 0f;
-            ty1 = 0f;
-            half = 0f;
-            pth1 = th1 / sh1;
-            if (pth1 > 1f)
+            screenWidth = Screen.width;
+            screenHeight = Screen.height;
+            // Letterboxes or pillarboxes to the target ratio. At 1920×1200 and 16:9, targetHeight
+            // is 1080 and viewportHeight is 0.9, leaving 0.05 bars top and bottom.
+            targetHeight = screenWidth * (this.targetAspectHeight / this.targetAspectWidth);
+            viewportWidth = 1f;
+            viewportX = 0f;
+            viewportY = 0f;
+            viewportHeight = targetHeight / screenHeight;
+            if (viewportHeight > 1f)
             {
-                // On a wider screen such as 2560×1080, tw1 is 1920 and ptw1 is 0.75, so tx1 is
-                // 0.125 per side.
-                float tw1 = sh1 * (this.targetAspectWidth / this.targetAspectHeight);
-                ptw1 = tw1 / sw1;
-                pth1 = 1f;
-                half = (1f - ptw1) / 2f;
-                tx1 = half;
+                // On a wider screen such as 2560×1080, targetWidth is 1920 and viewportWidth is
+                // 0.75, so viewportX is 0.125 per side.
+                float targetWidth = screenHeight * (this.targetAspectWidth / this.targetAspectHeight);
+                viewportWidth = targetWidth / screenWidth;
+                viewportHeight = 1f;
+                viewportX = (1f - viewportWidth) / 2f;
             }
             else
             {
-                half = (1f - pth1) / 2f;
-                ty1 = half;
+                viewportY = (1f - viewportHeight) / 2f;
             }
 
-            camera.rect = new Rect(tx1, ty1, ptw1, pth1);
+            camera.rect = new Rect(viewportX, viewportY, viewportWidth, viewportHeight);
             // This also ends this coroutine, so each call applies the rect once after the short
             // wait. It stops any other coroutine on this component too.
             base.StopAllCoroutines();

@@ -31,18 +31,13 @@ public class CameraTransitions : MonoBehaviour
             // Created on first use and kept across scene loads.
             if (CameraTransitions.instanceData == null)
             {
-                GameObject gameObject = new GameObject();
-                gameObject.name = "Camera Transition Manager";
-                UnityEngine.Object.DontDestroyOnLoad(gameObject);
-                CameraTransitions.instanceData = gameObject.AddComponent<CameraTransitions>();
-                return CameraTransitions.instanceData;
+                GameObject singleton = new GameObject();
+                singleton.name = "Camera Transition Manager";
+                UnityEngine.Object.DontDestroyOnLoad(singleton);
+                CameraTransitions.instanceData = singleton.AddComponent<CameraTransitions>();
             }
             return CameraTransitions.instanceData;
         }
-    }
-
-    public CameraTransitions()
-    {
     }
 
     /// <summary>
@@ -53,7 +48,7 @@ public class CameraTransitions : MonoBehaviour
         CameraTransitions.FadeFrom(TextureBuilder.CreateColoredTexture(color), time);
     }
 
-    public static void FadeFrom(Texture FadeFrom, float time = 0)
+    public static void FadeFrom(Texture fadeFrom, float time = 0)
     {
         CameraTransitions.instance.enabled = true;
         CameraTransitions.currentAlphaFadeValue = 1f;
@@ -61,7 +56,7 @@ public class CameraTransitions : MonoBehaviour
         CameraTransitions.endingAlphaFadeValue = 0f;
         CameraTransitions.timeCache = Time.time;
         CameraTransitions.fadeTime = time;
-        CameraTransitions.displayTexture = FadeFrom;
+        CameraTransitions.displayTexture = fadeFrom;
     }
 
     public static void FadeTo(Texture fadeTo, float time = 0)
@@ -102,7 +97,7 @@ public class CameraTransitions : MonoBehaviour
         // about 0.01 s. Lerp clamps, holding the end alpha.
         CameraTransitions.currentAlphaFadeValue = Mathf.Lerp(CameraTransitions.initialAlphaFadeValue, CameraTransitions.endingAlphaFadeValue, (Time.time - CameraTransitions.timeCache) / (CameraTransitions.fadeTime + 0.01f));
         GUI.color = new Color(1f, 1f, 1f, CameraTransitions.currentAlphaFadeValue);
-        StereoGUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), CameraTransitions.displayTexture, ScaleMode.StretchToFill, true, 0f);
+        StereoGUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), CameraTransitions.displayTexture, ScaleMode.StretchToFill, true, 0f);
     }
 
     private void Start()

@@ -103,7 +103,6 @@ public class Charlie : MonoBehaviour
 		{
 			this.Encounter();
 		}
-		yield break;
 	}
 
 	private IEnumerator Death()
@@ -128,29 +127,28 @@ public class Charlie : MonoBehaviour
 		{
 			this.Cutoff();
 		}
-		yield break;
 	}
 
 	private void OnGUI()
 	{
-		int num;
+		int index;
 		// Picks a different image from the last, where there is more than one.
 		do
 		{
-			num = UnityEngine.Random.Range(0, this.ScaryImages.Length);
+			index = UnityEngine.Random.Range(0, this.ScaryImages.Length);
 		}
-		while (num == this.lastimage && this.ScaryImages.Length > 1);
-		this.lastimage = num;
+		while (index == this.lastimage && this.ScaryImages.Length > 1);
+		this.lastimage = index;
 		if (!this.gameover)
 		{
-			this.show = this.ScaryImages[num];
+			this.show = this.ScaryImages[index];
 		}
 		else
 		{
 			this.show = this.texture;
 		}
 		// Once gameover is set, the black texture replaces the images.
-		StereoGUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.show, ScaleMode.StretchToFill, true, 0f);
+		StereoGUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.show, ScaleMode.StretchToFill, true, 0f);
 	}
 
 	private void Cutoff()
@@ -202,7 +200,6 @@ public class Charlie : MonoBehaviour
 		this.radioTower.SetActive(false);
 		yield return null;
 		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
 	}
 
 	public Texture[] ScaryImages;

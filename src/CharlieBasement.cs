@@ -32,14 +32,13 @@ public class CharlieBasement : MonoBehaviour
 			// over 10 units from the home position.
 			if (!this.lightOnOff.light.enabled && Vector3.Distance(this.position, player.position) > 10f && UnityEngine.Random.value > 0.98f && !present)
 			{
-				float randomIndex = UnityEngine.Random.Range(0, this.pathingPoints.childCount);
+				int randomIndex = UnityEngine.Random.Range(0, this.pathingPoints.childCount);
 				int i = 0;
 				// Walks the children to reach the chosen index, since Transform children are
 				// enumerated.
-				foreach (object obj in this.pathingPoints)
+				foreach (Transform t in this.pathingPoints)
 				{
-					Transform t = (Transform)obj;
-					if (i == (int)randomIndex)
+					if (i == randomIndex)
 					{
 						this.anim.applyRootMotion = true;
 						this.anim.SetBool("Crouching", false);
@@ -128,20 +127,19 @@ public class CharlieBasement : MonoBehaviour
 		base.enabled = false;
 		// Pushes the player away from where the figure stood, a normalized direction scaled to a third.
 		Game.mover.AddForce((Game.player.transform.position - figure).normalized / 3f);
-		yield break;
 	}
 
 	private void OnGUI()
 	{
-		int num;
+		int index;
 		do
 		{
-			num = UnityEngine.Random.Range(0, this.ScaryImages.Length);
+			index = UnityEngine.Random.Range(0, this.ScaryImages.Length);
 		}
-		while (num == this.lastimage && this.ScaryImages.Length > 1);
-		this.lastimage = num;
-		this.show = this.ScaryImages[num];
-		StereoGUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.show, ScaleMode.StretchToFill, true, 0f);
+		while (index == this.lastimage && this.ScaryImages.Length > 1);
+		this.lastimage = index;
+		this.show = this.ScaryImages[index];
+		StereoGUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.show, ScaleMode.StretchToFill, true, 0f);
 	}
 
 	public Texture[] ScaryImages;

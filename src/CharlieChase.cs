@@ -26,14 +26,13 @@ public class CharlieChase : MonoBehaviour
 			this.nav.SetDestination(playerTransform.position);
 			float distanceToPlayer = Vector3.Distance(playerTransform.position, base.transform.position);
 			// Checked every 0.1 seconds; within 2.5 units the chase ends in a loss.
-			if ((double)distanceToPlayer < 2.5)
+			if (distanceToPlayer < 2.5)
 			{
 				base.StartCoroutine(this.Encounter());
 				break;
 			}
 			yield return new WaitForSeconds(0.1f);
 		}
-		yield break;
 	}
 
 	public IEnumerator Encounter()
@@ -56,20 +55,18 @@ public class CharlieChase : MonoBehaviour
 		yield return null;
 		base.enabled = false;
 		base.StopAllCoroutines();
-		yield break;
 	}
 
 	private void OnGUI()
 	{
-		int num;
+		int index;
 		do
 		{
-			num = UnityEngine.Random.Range(0, this.ScaryImages.Length);
+			index = UnityEngine.Random.Range(0, this.ScaryImages.Length);
 		}
-		while (num == this.lastimage);
-		this.lastimage = num;
-		Texture show = this.ScaryImages[num];
-		StereoGUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), show, ScaleMode.StretchToFill, true, 0f);
+		while (index == this.lastimage);
+		this.lastimage = index;
+		StereoGUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.ScaryImages[index], ScaleMode.StretchToFill, true, 0f);
 	}
 
 	public Texture[] ScaryImages;

@@ -54,13 +54,13 @@ public class DoorStates : BaseScript
 	/// </summary>
 	public int DoorsOpen()
 	{
-		int num = 0;
-		foreach(interaction_player_clickdoor i in doors)
+		int count = 0;
+		foreach(interaction_player_clickdoor door in doors)
 		{
-			if (!i.isClosed() && i.bExteriorDoor)
-				num+=1;
+			if (!door.isClosed() && door.bExteriorDoor)
+				count+=1;
 		}
-		return num;
+		return count;
 	}
 	
 	/// <summary>
@@ -69,16 +69,16 @@ public class DoorStates : BaseScript
 	/// </summary>
 	public void RandomizeDoors()
 	{
-		foreach(interaction_player_clickdoor self in doors)
+		foreach(interaction_player_clickdoor door in doors)
 		{
-			if(!self.bExteriorDoor)
+			if(!door.bExteriorDoor)
 			{
-				if(Random.value > .5f || self.bIsLocked)
+				if(Random.value > .5f || door.bIsLocked)
 				{
 					float delay = Random.Range(0, 0.2f);
-					self.bIsLocked = false;
-					self.bIsBarricaded = true;
-					StartCoroutine(RandomDoorAnim(self, delay));
+					door.bIsLocked = false;
+					door.bIsBarricaded = true;
+					StartCoroutine(RandomDoorAnim(door, delay));
 				}
 			}
 		}
@@ -88,34 +88,34 @@ public class DoorStates : BaseScript
 	{
 		// Each pass starts one rotation and then clears the flag, so the door swings once per time
 		// the flag is set back to true.
-		while(door.bIsBarricaded == true)
+		while(door.bIsBarricaded)
 		{
 			yield return new WaitForSeconds(delay);
 			float randomAngle = Random.Range(door.fMinClosedSwingDegrees, door.fMaxOpenSwingDegrees);
-			iTween.EaseType eastType;
+			iTween.EaseType easeType;
 			float speed;
 			// The top 20% of the range is pushed to fully open, and the bottom quarter to fully
 			// closed with a bounce. Between those, the door moves slowly to the angle.
 			if (randomAngle > door.fMaxOpenSwingDegrees/1.25)
 			{
 				randomAngle = door.fMaxOpenSwingDegrees;
-				eastType = iTween.EaseType.easeOutBounce;
+				easeType = iTween.EaseType.easeOutBounce;
 				speed = 1;
 			}
 			else if (randomAngle < door.fMinClosedSwingDegrees + (door.fMaxOpenSwingDegrees - door.fMinClosedSwingDegrees)/4f)
 			{
 				randomAngle = door.fMinClosedSwingDegrees;
-				eastType = iTween.EaseType.easeOutBounce;
+				easeType = iTween.EaseType.easeOutBounce;
 				speed = 1;
 			}
 			else
 			{
-				eastType = iTween.EaseType.easeInOutExpo;
+				easeType = iTween.EaseType.easeInOutExpo;
 				speed = 4;
 			}
 			// The tween is named after the door's sound id, and SlamDoor is called when the
 			// rotation finishes.
-			iTween.RotateTo(door.gameObject, iTween.Hash("name",door.closedSoundID,"y", randomAngle, "islocal", true, "time", speed, "easetype", eastType, "oncomplete", "SlamDoor"));
+			iTween.RotateTo(door.gameObject, iTween.Hash("name",door.closedSoundID,"y", randomAngle, "islocal", true, "time", speed, "easetype", easeType, "oncomplete", "SlamDoor"));
 			door.bIsBarricaded = false;
 			yield return null;
 		}

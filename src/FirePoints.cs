@@ -49,12 +49,11 @@ public class FirePoints : MonoBehaviour
 				
 				if (SpriteFire != null)
 				{
-					GameObject temp = Instantiate(SpriteFire, firePoint.position, Quaternion.identity) as GameObject;
-					Transform tempTransform = temp.transform;
+					GameObject sprite = Instantiate(SpriteFire, firePoint.position, Quaternion.identity) as GameObject;
 					// Lifts the sprite by five sixths of its half-height so it sits above the
 					// point; with extents 1.2 that is 1.0.
-					tempTransform.position += new Vector3(0, temp.renderer.bounds.extents.y-temp.renderer.bounds.extents.y/6, 0);
-					temp.SetActive(true);
+					sprite.transform.position += new Vector3(0, sprite.renderer.bounds.extents.y-sprite.renderer.bounds.extents.y/6, 0);
+					sprite.SetActive(true);
 				}
 				else if (Vector3.Distance(Game.player.transform.position, firePoint.transform.position) < range)
 				{

@@ -25,7 +25,7 @@ public class FireWall : MonoBehaviour
         firewallEndRight = GameObject.Find("Firewall RightEndPoint").transform;
         
         // Sets the number of points per row: one per whole unit of width, so a 7.8-unit gap gives
-        // 8 points (i = 0..7).
+        // 7 points (i = 0..6).
         dist = Vector3.Distance(firewallLeft.position, firewallRight.position);
         // Points from the right marker toward the left, so rows are laid out starting at the right
         // marker.

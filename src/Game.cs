@@ -108,8 +108,8 @@ public class Game : MonoBehaviour {
 		loader.Load (index, loadScreen, fadeVolume, fadeSpeed, delay, showTip, customTip);
 	}
 
-	public static int BoolToInt(bool num) {
-		if (num)
+	public static int BoolToInt(bool value) {
+		if (value)
 			return 1;
 		return 0;
 	}

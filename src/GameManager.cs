@@ -158,9 +158,7 @@ public static class GameManager {
 	public static void AddFailedPause() {
 		string DIFFICULTY = GetDifficulty();
 		SaveManager.SetInt("FailedPause" + DIFFICULTY,SaveManager.GetInt("FailedPause" + DIFFICULTY) + 1);
-		// The first threshold compares against lvl_credits, which is 10, and the second against
-		// 50.
-		if (SaveManager.GetInt("FailedPause" + DIFFICULTY) >= GameManager.lvl_credits)
+		if (SaveManager.GetInt("FailedPause" + DIFFICULTY) >= 10)
 			AchievementManager.SetAchievement("PAUSE_ACHIEVEMENT_1",true);
 		if (SaveManager.GetInt("FailedPause" + DIFFICULTY) >= 50)
 			AchievementManager.SetAchievement("PAUSE_ACHIEVEMENT_2",true);
@@ -383,17 +381,17 @@ public static class GameManager {
 	public static Stack<AudioSource> GetActiveSources() {
 		Stack<AudioSource> currentlyPlaying = new Stack<AudioSource>();
 		AudioSource[] audios = Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
-		foreach (AudioSource i in audios) {
-			if (i.isPlaying) {
-				currentlyPlaying.Push(i);
+		foreach (AudioSource source in audios) {
+			if (source.isPlaying) {
+				currentlyPlaying.Push(source);
 			}
 		}
 		return currentlyPlaying;
 	}
 
 	public static void EnableSources(Stack<AudioSource> sources) {
-		foreach (AudioSource i in sources) {
-			i.Play();
+		foreach (AudioSource source in sources) {
+			source.Play();
 		}
 	}
 

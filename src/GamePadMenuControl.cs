@@ -17,12 +17,12 @@ public class GamePadMenuControl : MonoBehaviour
 	
 	protected menu_manager MenuManager;
 	private int m_idx = 0;
-	float startTime;
+	float framesSinceMove;
 
 	protected virtual void OnEnable()
 	{
 		StartCoroutine(SetFirstMenuItem());
-		startTime = 0f;
+		framesSinceMove = 0f;
 	}
 
 	protected virtual void Update()
@@ -37,33 +37,33 @@ public class GamePadMenuControl : MonoBehaviour
 			}
 		}
 
-		// startTime counts frames, not seconds: input is ignored for the first four frames after
+		// framesSinceMove counts frames, not seconds: input is ignored for the first four frames after
 		// enabling and after each directional move.
 		if (!JoystickExists()) return;
-		else if (startTime < 4f)
+		else if (framesSinceMove < 4f)
 		{
-			startTime++;
+			framesSinceMove++;
 			return;
 		}
 
 		if (input_manager.ForwardKeyDown())
 		{
-			startTime = 0;
+			framesSinceMove = 0;
 			ForwardKey();
 		}
 		else if (input_manager.BackwardKeyDown())
 		{
-			startTime = 0;
+			framesSinceMove = 0;
 			BackwardKey();
 		}
 		else if (input_manager.LeftKeyDown())
 		{
-			startTime = 0;
+			framesSinceMove = 0;
 			LeftKey();
 		}
 		else if (input_manager.RightKeyDown())
 		{
-			startTime = 0;
+			framesSinceMove = 0;
 			RightKey();
 		}
 		else if (input_manager.JoystickL())

@@ -296,7 +296,6 @@ public static class GraphicsOptions {
 					terrainDataCache = null;
 					BGTerrain = null;
 					pano = null;
-					BGTerrain = null;
 					break;
 			}
 			
@@ -361,10 +360,10 @@ public static class GraphicsOptions {
 	public static void LightFX() {		
 		EnableGlowEffect();
 		
-		GameObject sunShafts = GameObject.Find("Sunshine");
-		Sunshine sunShaftsScripts = null;
-		if(sunShafts != null) {
-			sunShaftsScripts = sunShafts.GetComponent<Sunshine>();
+		GameObject sunshine = GameObject.Find("Sunshine");
+		Sunshine sunshineScript = null;
+		if(sunshine != null) {
+			sunshineScript = sunshine.GetComponent<Sunshine>();
 		}
 		
 		
@@ -373,16 +372,16 @@ public static class GraphicsOptions {
 		SunShafts bloom = Game.cam.GetComponent<SunShafts>();
 		if(bloom != null) {
 			bloom.enabled = Game.IntToBool(SaveManager.GetInt("Bloom"));
-		} else if(sunShaftsScripts != null) {
-			sunShaftsScripts.ScatterEnabled = Game.IntToBool(SaveManager.GetInt("Bloom"));
+		} else if(sunshineScript != null) {
+			sunshineScript.ScatterEnabled = Game.IntToBool(SaveManager.GetInt("Bloom"));
 		}
 	}
 	
 	public static void Vignette() {
-		Vignetting dof = Game.cam.GetComponent<Vignetting>();
-		if(dof != null) {
-			dof.enabled = Game.IntToBool(SaveManager.GetInt("DOF"));
-			dof.intensity = 5.0f;
+		Vignetting vignetting = Game.cam.GetComponent<Vignetting>();
+		if(vignetting != null) {
+			vignetting.enabled = Game.IntToBool(SaveManager.GetInt("DOF"));
+			vignetting.intensity = 5.0f;
 		}
 	}
 	

@@ -73,21 +73,21 @@ public class HouseInterior : MonoBehaviour
 		// Each fade takes 1.5 seconds.
 		while((Time.time - startTime)/1.5f < 1)
 		{
-			float s;
-			float l;
+			float scatter;
+			float intensity;
 			if (toggle)
 			{
-				s = Mathf.Lerp(shaftIntensity, 0, (Time.time - startTime)/1.5f);
-				l = Mathf.Lerp(lightIntensity, 0, (Time.time - startTime)/1.5f);
+				scatter = Mathf.Lerp(shaftIntensity, 0, (Time.time - startTime)/1.5f);
+				intensity = Mathf.Lerp(lightIntensity, 0, (Time.time - startTime)/1.5f);
 			}
 			else
 			{
-				s = Mathf.Lerp(shaftIntensity, sunshineIntensity, (Time.time - startTime)/1.5f);
-				l = Mathf.Lerp(lightIntensity, 0.5f, (Time.time - startTime)/1.5f);
+				scatter = Mathf.Lerp(shaftIntensity, sunshineIntensity, (Time.time - startTime)/1.5f);
+				intensity = Mathf.Lerp(lightIntensity, 0.5f, (Time.time - startTime)/1.5f);
 			}
-			sunshine.ScatterIntensity = s;
+			sunshine.ScatterIntensity = scatter;
 			// The lower clamp of 0.005 keeps the sun from reaching 0 during the fade.
-			Game.sun.intensity = Mathf.Clamp(l, 0.005f, 1);
+			Game.sun.intensity = Mathf.Clamp(intensity, 0.005f, 1);
 			yield return null;
 		}
 		if (toggle)

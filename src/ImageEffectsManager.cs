@@ -8,12 +8,10 @@ public class ImageEffectsManager : MonoBehaviour
 {
     void Awake()
     {
-        GameObject g = GameObject.Find("Main Camera");
-        if (g == null) return;
-        Component[] comp = g.GetComponents<FastBloom>();
-        foreach (FastBloom comp2 in comp) CopyComponent<FastBloom>(comp2, gameObject);
-        Component[] comp3 = g.GetComponents<SunShafts>();
-        foreach (SunShafts comp4 in comp3) CopyComponent<SunShafts>(comp4, gameObject);
+        GameObject mainCamera = GameObject.Find("Main Camera");
+        if (mainCamera == null) return;
+        foreach (FastBloom bloom in mainCamera.GetComponents<FastBloom>()) CopyComponent<FastBloom>(bloom, gameObject);
+        foreach (SunShafts shafts in mainCamera.GetComponents<SunShafts>()) CopyComponent<SunShafts>(shafts, gameObject);
     }
 
     /// <summary>

@@ -16,8 +16,8 @@ public class IntroScript : BaseScript
 		// follows always finds one.
 		if (!GameObject.Find("Loader"))
 		{
-			GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/Loader", typeof(GameObject)), Vector3.zero, Quaternion.identity);
-			temp.name = "Loader";
+			GameObject loaderObject = (GameObject)Instantiate(Resources.Load("Prefabs/Loader", typeof(GameObject)), Vector3.zero, Quaternion.identity);
+			loaderObject.name = "Loader";
 		}
 		loadercache = GameObject.Find("Loader").GetComponent<LoadingScreen>();
 		base.Awake();

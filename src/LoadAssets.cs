@@ -35,7 +35,7 @@ public class LoadAssets : MonoBehaviour
 				}
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log("Assets Percentage Loaded: " + (float)i / (float)ld.childCount * 100f);
+					Debug.Log("Assets Percentage Loaded: " + (float)i / ld.childCount * 100f);
 				}
 	        	yield return null;
 	        }
@@ -73,7 +73,7 @@ public class LoadAssets : MonoBehaviour
 				i ++;
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log("Scripts Percentage Loaded: " + (float)i / (float)scripts.Length * 100f);
+					Debug.Log("Scripts Percentage Loaded: " + (float)i / scripts.Length * 100f);
 				}
 	        	yield return null;
 	        }

@@ -10,15 +10,15 @@ public class MazeScript : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        foreach(Transform x in transform)
+        foreach(Transform child in transform)
         {
-            MazeChoke mazeChoke = x.GetComponent<MazeChoke>();
+            MazeChoke mazeChoke = child.GetComponent<MazeChoke>();
             // The route count is taken from the first child, so every child's DisabledForPath must
             // be at least that long.
             if (path == -1) path = Random.Range(0, mazeChoke.DisabledForPath.Length);
             // Chokes disabled for the route are destroyed. Those kept lose their fires.
             if (mazeChoke.DisabledForPath[path]) { Destroy(mazeChoke.gameObject); continue; }
-            RemoveFires(x);
+            RemoveFires(child);
         }
     }
 

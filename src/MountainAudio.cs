@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class MountainAudio : AudioEngine
 {
-    public MountainAudio()
-    {
-    }
-
     private void Awake()
     {
         base.Awake();

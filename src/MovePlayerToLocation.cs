@@ -15,11 +15,11 @@ public class MovePlayerToLocation : MonoBehaviour {
 			if(currCam != null) {
 				Transform camTrans=currCam.transform;
 
-				RaycastHit RH = new RaycastHit();
+				RaycastHit hit = new RaycastHit();
 				// Places the player 5 units above the first hit along the scene-view camera's
 				// forward ray, once.
-				if (Physics.Raycast(camTrans.position, camTrans.forward, out RH, 1000.0f)) {
-					Game.player.transform.position = RH.point + new Vector3(0, 5, 0);
+				if (Physics.Raycast(camTrans.position, camTrans.forward, out hit, 1000.0f)) {
+					Game.player.transform.position = hit.point + new Vector3(0, 5, 0);
 				}
 				StartFromEditorCamera = false;
 			}

@@ -25,10 +25,9 @@ public class PageSpawn : MonoBehaviour {
 		CleanupPageSpawns();
 		// After placing all pages, swaps each page's interaction component for the classic
 		// variant.
-		var pagescript = FindObjectsOfType(typeof(interaction_player_page)) as interaction_player_page[];
-		foreach(interaction_player_page i in pagescript) {
-			i.gameObject.AddComponent<interaction_player_classicpage>();
-			Destroy(i);
+		foreach(interaction_player_page page in FindObjectsOfType(typeof(interaction_player_page)) as interaction_player_page[]) {
+			page.gameObject.AddComponent<interaction_player_classicpage>();
+			Destroy(page);
 		}
 	}
 
@@ -43,15 +42,15 @@ public class PageSpawn : MonoBehaviour {
 
 	void CleanupPageSpawns(GameObject Spawned=null) {
 		GameObject[] PageSpawns = GameObject.FindGameObjectsWithTag("Finish");
-		foreach(GameObject i in PageSpawns) {
-			if (i != null) {
+		foreach(GameObject spawn in PageSpawns) {
+			if (spawn != null) {
 				if (Spawned == null) {
-					Destroy(i);
+					Destroy(spawn);
 				} else {
 					// Every spawn point within 60 units of the chosen one is removed, so later
 					// pages cannot land near an earlier page.
-					if (Vector3.Distance(i.transform.position, Spawned.transform.position) < 60f) {
-						Destroy(i);
+					if (Vector3.Distance(spawn.transform.position, Spawned.transform.position) < 60f) {
+						Destroy(spawn);
 					}
 				}
 			}

@@ -129,10 +129,8 @@ public class PlayerScript : BaseScript
             if (caught && !lost)
             {
                 if (controls.hasControl()) controls.TogglePlayerControls(false);
-                Vector3 disp;
-                disp = new Vector3(slender.transform.position.x, slender.transform.position.y + 3f, slender.transform.position.z);
-                Quaternion playerRot;
-                playerRot = Quaternion.LookRotation(disp - transform.parent.position);
+                Vector3 lookTarget = new Vector3(slender.transform.position.x, slender.transform.position.y + 3f, slender.transform.position.z);
+                Quaternion playerRot = Quaternion.LookRotation(lookTarget - transform.parent.position);
                 if (GameManager.VREnabled()) Game.dummyFPS.transform.rotation = Quaternion.Slerp(Game.dummyFPS.transform.rotation, playerRot, Time.deltaTime * 1.6f);
                 else transform.parent.rotation = Quaternion.Slerp(transform.parent.rotation, playerRot, Time.deltaTime * 1.6f);
             }
@@ -188,7 +186,7 @@ public class PlayerScript : BaseScript
 
         if (slender != null && audioEngine.music1 != null)
         {
-            if ((slender.enabled == true || slender.willbeEnabled) && Game.chaserv2 == null)
+            if ((slender.enabled || slender.willbeEnabled) && Game.chaserv2 == null)
             {
                 // Music layers start at odd totals of progress plus level (1, 3, 5, 7). Earlier
                 // tracks are left playing.

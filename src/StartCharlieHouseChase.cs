@@ -46,11 +46,10 @@ public class StartCharlieHouseChase : MonoBehaviour
             Game.controls.pauseable = false;
 
             Transform actorTransform = actor.transform;
-            Transform spawnTransform = spawn.transform;
 
             // The actor is placed and aimed before SetActive so it never shows for a frame at its
             // old pose.
-            actorTransform.position = spawnTransform.position;
+            actorTransform.position = spawn.transform.position;
             actorTransform.LookAt(destination.position);
 
             //activate actor and set as active

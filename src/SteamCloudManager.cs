@@ -70,7 +70,6 @@ public static class SteamCloudManager {
 			}
 			userGuard++;
 		}
-		return;
 	}
 
 	private static byte[] StringToByteArray(string str) {

@@ -21,16 +21,16 @@ public static class SteamStatsManager
 				if (!Init ())
 						return;
 				Steamworks.SteamInterface.Stats.SetAchievement (ID);
-				bool nosave = true;
+				bool isNew = true;
 				// The saved string starts with a comma, so Split yields an empty first element,
 				// which is skipped here.
 				foreach (string achievement in SaveManager.GetString("Achievements").Split (',')) {
 					if (achievement != null && achievement != string.Empty && achievement == ID) {
-						nosave = false;
+						isNew = false;
 						break;
 					}
 				}
-				if (nosave)
+				if (isNew)
 					SaveManager.SetString ("Achievements", SaveManager.GetString ("Achievements") + "," + ID);
 				if (display) {
 						Steamworks.SteamInterface.Stats.IndicateAchievementProgress (ID, 1, 1);
@@ -75,8 +75,8 @@ public static class SteamStatsManager
 						return;
 				}
 				
-				int tmp;
-				if (!Steamworks.SteamInterface.Stats.GetStat (stat, out tmp)) {
+				int current;
+				if (!Steamworks.SteamInterface.Stats.GetStat (stat, out current)) {
 						if (Debug.isDebugBuild)
 								Debug.LogWarning ("Failed to read stat: " + stat);
 						return;
@@ -85,12 +85,12 @@ public static class SteamStatsManager
 				// With increment false the value is set outright. For a current value of 5 and val
 				// 3, increment gives 8 and set gives 3.
 				if (!increment) {
-					tmp = 0;
+					current = 0;
 				}
 				
 				// SetStat only changes the local copy. It reaches the server on the next
 				// StoreStats, for example from SetAchievement with display true.
-				if (!Steamworks.SteamInterface.Stats.SetStat (stat, tmp + val)) {
+				if (!Steamworks.SteamInterface.Stats.SetStat (stat, current + val)) {
 						if (Debug.isDebugBuild)
 								Debug.LogWarning ("Failed to save stat: " + stat + " to the server.");
 				}
@@ -299,7 +299,7 @@ public static class SteamStatsManager
 		/// </summary>
 		private static void UserStatsReceived (UserStatsReceived value)
 		{
-				int tmp;
+				int statValue;
 
 				// Stats callbacks for other app IDs are ignored.
 				if (value.GameID != Steamworks.SteamInterface.AppID)
@@ -319,78 +319,78 @@ public static class SteamStatsManager
 						increments.RemoveAt (0);
 				}
 				
-				if (Steamworks.SteamInterface.Stats.GetStat ("FAILED_PAUSES", out tmp)) {
+				if (Steamworks.SteamInterface.Stats.GetStat ("FAILED_PAUSES", out statValue)) {
 						if (Debug.isDebugBuild)
-								Debug.Log ("FAILED_PAUSES: " + tmp);
+								Debug.Log ("FAILED_PAUSES: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read FAILED_PAUSES");
 				
-				if (Steamworks.SteamInterface.Stats.GetStat ("STEPS_TAKEN", out tmp)) {
+				if (Steamworks.SteamInterface.Stats.GetStat ("STEPS_TAKEN", out statValue)) {
 						if (Debug.isDebugBuild)
-								Debug.Log ("STEPS_TAKEN: " + tmp);
+								Debug.Log ("STEPS_TAKEN: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read STEPS_TAKEN");
 				
-				if (Steamworks.SteamInterface.Stats.GetStat ("GAMES_PLAYED", out tmp)) { 
+				if (Steamworks.SteamInterface.Stats.GetStat ("GAMES_PLAYED", out statValue)) { 
 
 						if (Debug.isDebugBuild)
-								Debug.Log ("GAMES_PLAYED: " + tmp);
+								Debug.Log ("GAMES_PLAYED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read GAMES_PLAYED");
 
-				if (Steamworks.SteamInterface.Stats.GetStat ("TIMES_KILLED", out tmp)) { 
+				if (Steamworks.SteamInterface.Stats.GetStat ("TIMES_KILLED", out statValue)) { 
 						
 						if (Debug.isDebugBuild)
-								Debug.Log ("TIMES_KILLED: " + tmp);
+								Debug.Log ("TIMES_KILLED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read TIMES_KILLED");
 				
-				if (Steamworks.SteamInterface.Stats.GetStat ("PAGES_COLLECTED", out tmp)) {
+				if (Steamworks.SteamInterface.Stats.GetStat ("PAGES_COLLECTED", out statValue)) {
 						
 						if (Debug.isDebugBuild)
-								Debug.Log ("PAGES_COLLECTED: " + tmp);
+								Debug.Log ("PAGES_COLLECTED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read PAGES_COLLECTED");
 				
-				if (Steamworks.SteamInterface.Stats.GetStat ("INTRO_TIMES_PLAYED", out tmp)) { 
+				if (Steamworks.SteamInterface.Stats.GetStat ("INTRO_TIMES_PLAYED", out statValue)) { 
 						
 						if (Debug.isDebugBuild)
-								Debug.Log ("INTRO_TIMES_PLAYED: " + tmp);
+								Debug.Log ("INTRO_TIMES_PLAYED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read INTRO_TIMES_PLAYED");
 				
-				if (Steamworks.SteamInterface.Stats.GetStat ("FOREST_TIMES_PLAYED", out tmp)) { 
+				if (Steamworks.SteamInterface.Stats.GetStat ("FOREST_TIMES_PLAYED", out statValue)) { 
 						
 						if (Debug.isDebugBuild)
-								Debug.Log ("FOREST_TIMES_PLAYED: " + tmp);
+								Debug.Log ("FOREST_TIMES_PLAYED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read FOREST_TIMES_PLAYED");
 				
-				if (Steamworks.SteamInterface.Stats.GetStat ("FACILITY_TIMES_PLAYED", out tmp)) { 
+				if (Steamworks.SteamInterface.Stats.GetStat ("FACILITY_TIMES_PLAYED", out statValue)) { 
 						
 						if (Debug.isDebugBuild)
-								Debug.Log ("FACILITY_TIMES_PLAYED: " + tmp);
+								Debug.Log ("FACILITY_TIMES_PLAYED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read FACILITY_TIMES_PLAYED");
 
-				if (Steamworks.SteamInterface.Stats.GetStat ("FLASHBACK_TIMES_PLAYED", out tmp)) { 
+				if (Steamworks.SteamInterface.Stats.GetStat ("FLASHBACK_TIMES_PLAYED", out statValue)) { 
 						
 						if (Debug.isDebugBuild)
-								Debug.Log ("FLASHBACK_TIMES_PLAYED: " + tmp);
+								Debug.Log ("FLASHBACK_TIMES_PLAYED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read FLASHBACK_TIMES_PLAYED");
 
-				if (Steamworks.SteamInterface.Stats.GetStat ("MOUNTAINS_TIMES_PLAYED", out tmp)) { 
+				if (Steamworks.SteamInterface.Stats.GetStat ("MOUNTAINS_TIMES_PLAYED", out statValue)) { 
 						
 						if (Debug.isDebugBuild)
-								Debug.Log ("MOUNTAINS_TIMES_PLAYED: " + tmp);
+								Debug.Log ("MOUNTAINS_TIMES_PLAYED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read MOUNTAINS_TIMES_PLAYED");
 				
-				if (Steamworks.SteamInterface.Stats.GetStat ("GENESIS_TIMES_PLAYED", out tmp)) { 
+				if (Steamworks.SteamInterface.Stats.GetStat ("GENESIS_TIMES_PLAYED", out statValue)) { 
 						
 						if (Debug.isDebugBuild)
-								Debug.Log ("GENESIS_TIMES_PLAYED: " + tmp);
+								Debug.Log ("GENESIS_TIMES_PLAYED: " + statValue);
 				} else if (Debug.isDebugBuild)
 						Debug.LogWarning ("Failed to read GENESIS_TIMES_PLAYED");
 		}

@@ -26,7 +26,7 @@ public class BurntNotebook : interaction_player_readable
 			// count.
 			read = true;
 			
-			if (read && crfinal.read == true)
+			if (read && crfinal.read)
 			{
 				kate.SetActive(true);
 				
@@ -71,7 +71,7 @@ public class CRFinal : interaction_player_readable
 		{
 			read = true;
 			
-			if (read && burntnotebook.read == true)
+			if (read && burntnotebook.read)
 			{
 				kate.SetActive(true);
 				

@@ -46,19 +46,19 @@ public class Timer : MonoBehaviour
 	private void processMinutes()
 	{
 		while (minutes>=60) {
-			hours = (hours + 1);
+			hours++;
 			minutes -= 60;
 		}
 	}
 	
 	private void processSeconds()
 	{
-		seconds = (seconds + 1);
+		seconds++;
 		GameManager.AddTime();
 		
 		// A loop rather than one step, because the starting seconds can already exceed 59.
 		while (seconds>=60) {
-			minutes = (minutes + 1);
+			minutes++;
 			seconds -= 60;
 		}
 	}

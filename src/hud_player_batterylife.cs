@@ -24,9 +24,9 @@ public class hud_player_batterylife : MonoBehaviour {
 		
 		// Battery life is taken as 0 to 100 and mapped to a scale of 0 to 1. Dividing by the float
 		// 100 keeps the fraction.
-		float fTemp = playerFlashlight.GetBatteryLife()/100;
+		float batteryFraction = playerFlashlight.GetBatteryLife()/100;
 		
-		oBatteryScale.transform.localScale = new Vector3(fTemp,1,1);
-		oBatteryTex.renderer.material.mainTextureScale = new Vector2(fTemp,1);
+		oBatteryScale.transform.localScale = new Vector3(batteryFraction,1,1);
+		oBatteryTex.renderer.material.mainTextureScale = new Vector2(batteryFraction,1);
 	}
 }

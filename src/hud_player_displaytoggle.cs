@@ -12,8 +12,7 @@ public class hud_player_displaytoggle : MonoBehaviour
 	
 	public void ToggleHudDisplay() {
 		
-		if(bIsVisible) this.bIsVisible = false;
-		else this.bIsVisible = true;
+		this.bIsVisible = !bIsVisible;
 		
 		// CancelInvoke with no argument stops every invoke on this component, so a fade already
 		// running is replaced and not stacked.

@@ -44,7 +44,7 @@ public class interaction_player_CharlieToy : interaction_player_object
         Animator actorAnimator = actor.GetComponent<Animator>();
         chaseScript = actor.GetComponent<CharlieChase>();
         actorTransform = actor.transform;
-        actor.gameObject.SetActive(true);
+        actor.SetActive(true);
         audioEngine.charlierunuptodoor.Play(1f, actor);
 
         // Waits 6.23 s after the run-up sound starts before Charlie turns and runs.

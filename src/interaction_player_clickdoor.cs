@@ -36,14 +36,14 @@ public class interaction_player_clickdoor : interaction_player_doorState
 			audioEngine.doorHandle.Play(1f, gameObject);
 			return;
 		}
-		bool open = isClosed();
+		bool opening = isClosed();
 		// A door swings away from the player: the other way when the player stands on its back side.
 		float swing = fMaxOpenSwingDegrees;
 		foreach (interaction_player_doorhelper helper in GetComponentsInChildren<interaction_player_doorhelper>())
 			if (helper.bisActive && !helper.bFrontSide) swing = -fMaxOpenSwingDegrees;
-		if (open) audioEngine.doorHandle.Play(1f, gameObject);
+		if (opening) audioEngine.doorHandle.Play(1f, gameObject);
 		audioEngine.doorSqueak.Play(1f, gameObject);
-		iTween.RotateTo(gameObject, iTween.Hash("y", open ? swing : fMinClosedSwingDegrees, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutExpo, "oncomplete", "SlamDoor"));
+		iTween.RotateTo(gameObject, iTween.Hash("y", opening ? swing : fMinClosedSwingDegrees, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutExpo, "oncomplete", "SlamDoor"));
 	}
 
 	/// <summary>

@@ -216,14 +216,14 @@ public class interaction_player_readable : interaction_player_object
 							continue;
 						}
 
-						string trueString = i.ToString();
+						string pageNumber = i.ToString();
 						if (i < 10)
 						{
 							// Save keys use two digits, e.g. 7 becomes "cb_07".
-							trueString = "0" + i;
+							pageNumber = "0" + i;
 						}
 
-						if (SaveManager.GetInt("cb_" + trueString) == 0)
+						if (SaveManager.GetInt("cb_" + pageNumber) == 0)
 						{
 							break;
 						}

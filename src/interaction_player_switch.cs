@@ -33,7 +33,7 @@ public class interaction_player_switch : interaction_player_object
 		self = GameObject.Find( "Generator" );
 		mainlight = transform.FindChild( "mainlight" );
 		lightson = GameObject.Find( "Triggers" ).GetComponent<LightsOn>();
-		elevator = ( (GameObject) GameObject.Find( "Elevator" ) ).GetComponent<ElevatorScript>();
+		elevator = GameObject.Find( "Elevator" ).GetComponent<ElevatorScript>();
 		generatorLights = transform.FindChild( "generatorpiece" ).GetComponentsInChildren<Light>();
 
 		_ObjectClicked = OnObjectClicked;
@@ -118,8 +118,8 @@ public class interaction_player_switch : interaction_player_object
 				if (!Game.chaserv2.enabled)
 				{
 					// Cancels the pending delayed EnableChaser of every lever so it is not enabled twice.
-					foreach (interaction_player_switch switches in FindObjectsOfType(typeof (interaction_player_switch)) as interaction_player_switch[])
-						switches.CancelInvoke("EnableChaser");
+					foreach (interaction_player_switch lever in FindObjectsOfType(typeof (interaction_player_switch)) as interaction_player_switch[])
+						lever.CancelInvoke("EnableChaser");
 					EnableChaser();
 				}
 			}
@@ -222,8 +222,7 @@ public class interaction_player_switch : interaction_player_object
 			}
 		}
 		
-		LightManager lmscript = FindObjectOfType(typeof (LightManager)) as LightManager;
-		lmscript.enabled = true;
+		(FindObjectOfType(typeof (LightManager)) as LightManager).enabled = true;
 	}
 	
 	/// <summary>
@@ -244,9 +243,9 @@ public class interaction_player_switch : interaction_player_object
 	{
 		
 		// Every lever in the scene lights one more panel light, so panels show the shared count.
-		foreach (interaction_player_switch switches in FindObjectsOfType(typeof (interaction_player_switch)) as interaction_player_switch[])
+		foreach (interaction_player_switch lever in FindObjectsOfType(typeof (interaction_player_switch)) as interaction_player_switch[])
 		{
-			switches.ActivatePanelLight();
+			lever.ActivatePanelLight();
 		}
 	}
 

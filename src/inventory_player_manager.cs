@@ -25,15 +25,15 @@ public static class inventory_player_manager
 	
 	public static int HasHowMany(string psItem)
 	{
-		int i = 0;
+		int count = 0;
 		foreach (string _item in lsInventory)
 		{
 			if (psItem == _item)
 			{
-				i ++;
+				count ++;
 			}
 		}
-		return i;
+		return count;
 	}
 	
 	// Adding the Item

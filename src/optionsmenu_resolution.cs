@@ -10,7 +10,7 @@ public class optionsmenu_resolution : optionsmenu_base {
 	void Start() {
 		options = new string[Screen.resolutions.Length];
 		
-		for(int optionsarray = 0; optionsarray < (options.Length); optionsarray++) { options[optionsarray] = Screen.resolutions[optionsarray].width + "X" + Screen.resolutions[optionsarray].height; }
+		for(int i = 0; i < (options.Length); i++) { options[i] = Screen.resolutions[i].width + "X" + Screen.resolutions[i].height; }
 		
 		base.Start();
 		// Shows the saved size rather than the current selection, so the label can read a size

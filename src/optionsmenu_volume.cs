@@ -26,7 +26,7 @@ public class optionsmenu_volume : optionsmenu_base {
 				// Moves in world space by 0.5 while the limits are checked in local space.
 				Slider.transform.position = new Vector3(Slider.transform.position.x + 0.5f, Slider.transform.position.y, Slider.transform.position.z);
 				SetVolume();
-		}} else if(!dir) { if(Slider.transform.localPosition.x > SliderSettings.min_local) {
+		}} else { if(Slider.transform.localPosition.x > SliderSettings.min_local) {
 				Slider.transform.position = new Vector3(Slider.transform.position.x - 0.5f, Slider.transform.position.y, Slider.transform.position.z);
 				SetVolume();
 		}}

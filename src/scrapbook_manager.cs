@@ -147,11 +147,11 @@ public class scrapbook_manager : MonoBehaviour {
 		item = createobj.GetComponent<interaction_player_readable>();
 
 		//Create spot
-		Vector3 tempPos;
+		Vector3 spotOffset;
 		// The main menu scene uses its own placement; other scenes show it on the pause camera.
-		if(Application.loadedLevel == 4) { tempPos = item.scrapbookPositionMenu; }
-		else { tempPos = item.scrapbookPosition; }
-		focused = Instantiate(createobj, target.position + tempPos, Quaternion.Euler(item.scrapbookRotation)) as GameObject;
+		if(Application.loadedLevel == 4) { spotOffset = item.scrapbookPositionMenu; }
+		else { spotOffset = item.scrapbookPosition; }
+		focused = Instantiate(createobj, target.position + spotOffset, Quaternion.Euler(item.scrapbookRotation)) as GameObject;
 		if(Application.loadedLevel != 4) { 
 			// Layer 15 with a 0.14 scale fits the item to the in-game view.
 			focused.layer = 15;

@@ -24,7 +24,7 @@ public class TreeHitGround : MonoBehaviour
     {
         // Checking sibling pieces stops a tree whose several pieces land separately from igniting
         // more than once.
-        if (!collided && !Collided())
+        if (!collided && !AnyPieceCollided())
         {
             collided = true;
             Game.audioEngine.treecollapse.Play(1f, gameObject);
@@ -70,7 +70,7 @@ public class TreeHitGround : MonoBehaviour
     /// True if any sibling TreeHitGround has already collided. This includes the current piece,
     /// since it is also a child of the parent.
     /// </summary>
-    private bool Collided()
+    private bool AnyPieceCollided()
     {
         foreach (Transform t in transform.parent)
         {
