@@ -133,14 +133,14 @@ public class AIAnimationEvents : BaseScript
 	public void RunAway()
 	{
 		// Level 9 ends the game on the first RunAway; later calls there do nothing.
-		if (Application.loadedLevel == 9 && !this.ended)
+		if (Application.loadedLevel == GameManager.lvl_mountains && !this.ended)
 		{
 			this.ended = true;
 			base.StopAllCoroutines();
 			base.StartCoroutine(this.GameEnd());
 			return;
 		}
-		if (Application.loadedLevel == 9 && this.ended)
+		if (Application.loadedLevel == GameManager.lvl_mountains && this.ended)
 		{
 			return;
 		}
@@ -389,7 +389,7 @@ public class AIAnimationEvents : BaseScript
 			SaveManager.SetInt("CompletedGame", 1);
 		}
 		guicam.camera.enabled = false;
-		base.Load(10, LoadingScreen.loadScreens.BLACK, true, 0.01f, 3.5f, false, string.Empty);
+		base.Load(GameManager.lvl_credits, LoadingScreen.loadScreens.BLACK, true, 0.01f, 3.5f, false, string.Empty);
 		// Waits just under the 3.5 passed to Load before hiding cameras.
 		yield return new WaitForSeconds(3.4f);
 		CameraManager.SetCameraCullingMask(cam.camera, 0, CameraClearFlags.Skybox);

@@ -70,7 +70,7 @@ public class EndHitGround : MonoBehaviour
 	{
 		// Re-enabled so the screen stays black while the credits level loads.
 		this.enabled = true;
-		Application.LoadLevel(10);
+		Application.LoadLevel(GameManager.lvl_credits);
 	}
 	
 	private void OnGUI()

@@ -7,7 +7,7 @@ public class EpilogueEnd : MonoBehaviour
 		if (other.gameObject == Game.player)
 		{
 			// Touching this trigger loads level 10 directly.
-			Application.LoadLevel(10);
+			Application.LoadLevel(GameManager.lvl_credits);
 		}
 	}
 }

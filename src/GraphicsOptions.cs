@@ -120,52 +120,52 @@ public static class GraphicsOptions {
 	/// </summary>
 	public static void TreeDetailHigh(Terrain terrain) {
 		switch(Application.loadedLevel) {
-			case 6:
+			case GameManager.lvl_forest:
 				terrain.treeCrossFadeLength = 50;
 				terrain.treeBillboardDistance = 60;
 				terrain.treeDistance = 250;
 				terrain.treeMaximumFullLODCount = 80;
 				break;
-			case 13:
+			case GameManager.lvl_forest2:
 				terrain.treeDistance = 250;
 				terrain.treeMaximumFullLODCount = 60;
 				break;
-			case 16:
+			case GameManager.lvl_flashback:
 				terrain.treeMaximumFullLODCount = 80;
 				terrain.treeCrossFadeLength = 50f; 
 				terrain.treeBillboardDistance = 60;
 				terrain.treeDistance = 450;
 				break;
-			case 7:
+			case GameManager.lvl_facility:
 				terrain.treeMaximumFullLODCount = 80;
 				terrain.treeCrossFadeLength = 50; 
 				terrain.treeBillboardDistance = 60;
 				break;
-			case 9:
+			case GameManager.lvl_mountains:
 				terrain.treeMaximumFullLODCount = 80;
 				terrain.treeCrossFadeLength = 50; 
 				terrain.treeBillboardDistance = 60;
 				terrain.treeDistance = 250;
 				break;
-			case 5:
+			case GameManager.lvl_intro:
 				terrain.treeMaximumFullLODCount = 80;
 				terrain.treeCrossFadeLength = 20; 
 				terrain.treeBillboardDistance = 80;
 				terrain.treeDistance = 350;
 				break;
-			case 8:
+			case GameManager.lvl_kate:
 				terrain.treeMaximumFullLODCount = 80;
 				terrain.treeCrossFadeLength = 20; 
 				terrain.treeBillboardDistance = 80;
 				terrain.treeDistance = 500f;
 				break;
-			case 14:
+			case GameManager.lvl_charlie:
 				terrain.treeMaximumFullLODCount = 80;
 				terrain.treeCrossFadeLength = 20; 
 				terrain.treeBillboardDistance = 80;
 				terrain.treeDistance = 450;
 				break;	
-			case 15:
+			case GameManager.lvl_homestead:
 				terrain.treeMaximumFullLODCount = 80;
 				terrain.treeCrossFadeLength = 50f;
 				terrain.treeBillboardDistance = 200;
@@ -186,52 +186,52 @@ public static class GraphicsOptions {
 	/// </summary>
 	public static void TreeDetailLow(Terrain terrain) {
 		switch(Application.loadedLevel) {
-			case 6:
+			case GameManager.lvl_forest:
 				terrain.treeCrossFadeLength = 50;
 				terrain.treeBillboardDistance = 5;
 				terrain.treeDistance = 150;
 				terrain.treeMaximumFullLODCount = 50;
 				break;
-			case 13:
+			case GameManager.lvl_forest2:
 				terrain.treeDistance = 250;
 				terrain.treeMaximumFullLODCount = 50;
 				break;
-			case 16:
+			case GameManager.lvl_flashback:
 				terrain.treeMaximumFullLODCount = 50;
 				terrain.treeCrossFadeLength = 50f; 
 				terrain.treeBillboardDistance = 60;
 				terrain.treeDistance = 450;
 				break;
-			case 7:
+			case GameManager.lvl_facility:
 				terrain.treeMaximumFullLODCount = 50;
 				terrain.treeCrossFadeLength = 50; 
 				terrain.treeBillboardDistance = 60;
 				break;
-			case 9:
+			case GameManager.lvl_mountains:
 				terrain.treeMaximumFullLODCount = 50;
 				terrain.treeCrossFadeLength = 50; 
 				terrain.treeBillboardDistance = 5;
 				terrain.treeDistance = 250;
 				break;
-			case 5:
+			case GameManager.lvl_intro:
 				terrain.treeMaximumFullLODCount = 50;
 				terrain.treeCrossFadeLength = 20; 
 				terrain.treeBillboardDistance = 60;
 				terrain.treeDistance = 250;
 				break;
-			case 8:
+			case GameManager.lvl_kate:
 				terrain.treeMaximumFullLODCount = 20;
 				terrain.treeCrossFadeLength = 20; 
 				terrain.treeBillboardDistance = 60;
 				terrain.treeDistance = 500;
 				break;
-			case 14:
+			case GameManager.lvl_charlie:
 				terrain.treeMaximumFullLODCount = 50;
 				terrain.treeCrossFadeLength = 20; 
 				terrain.treeBillboardDistance = 60;
 				terrain.treeDistance = 450;
 				break;	
-			case 15:
+			case GameManager.lvl_homestead:
 				terrain.treeMaximumFullLODCount = 50;
 				terrain.treeCrossFadeLength = 50f;
 				terrain.treeBillboardDistance = 200;
@@ -253,21 +253,21 @@ public static class GraphicsOptions {
 	public static void TerrainDetail(Terrain terrain) {
 		if(SaveManager.GetInt("TerrainDetail") < 2) { 
 			switch(Application.loadedLevel) {
-				case 6:
+				case GameManager.lvl_forest:
 					// The original data is cached before it is replaced (not when it is already
 					// replaced), so that setting 2 can put it back.
 					if(terrain.terrainData != Resources.Load("Terrain/Terrain_02_Forest_Walkable_High", typeof(TerrainData)))
 						terrainDataCache = terrain.terrainData;
 					terrain.terrainData = Resources.Load("Terrain/Terrain_02_Forest_Walkable_High", typeof(TerrainData)) as TerrainData;
 					break;
-				case 15:
+				case GameManager.lvl_homestead:
 					if(terrain.name == "Terrain_Base") {
 						if(terrain.terrainData != Resources.Load("Terrain/New Terrain 8 High", typeof(TerrainData)))
 							terrainDataCache = terrain.terrainData;
 						terrain.terrainData = Resources.Load("Terrain/New Terrain 8 High", typeof(TerrainData)) as TerrainData;
 					}
 					break;
-				case 16:
+				case GameManager.lvl_flashback:
 					// This guard keeps a repeat call from instantiating a second background and
 					// looking up the already deactivated Pano, which GameObject.Find would no
 					// longer return.
@@ -280,7 +280,7 @@ public static class GraphicsOptions {
 					bgLow = GameObject.Find("Flashback Background Low");
 					bgLow.SetActive(false);
 					break;
-				case 9:
+				case GameManager.lvl_mountains:
 					if(BGTerrain != null) {
 						break;
 					}
@@ -328,7 +328,7 @@ public static class GraphicsOptions {
 				DestroyDetailLayer();
 				// On levels 6 and 15 a faint detail layer is kept at density 0.01 with distance
 				// 150, instead of none.
-				if(Application.loadedLevel != 6 && Application.loadedLevel != 15) {
+				if(Application.loadedLevel != GameManager.lvl_forest && Application.loadedLevel != GameManager.lvl_homestead) {
 					terrain.detailObjectDensity = 0f;
 				} else {
 					terrain.detailObjectDensity = 0.01f;
@@ -442,13 +442,13 @@ public static class GraphicsOptions {
 		if(playerShadow != null) {
 			return;
 		}
-		if(Application.loadedLevel != 14) {
+		if(Application.loadedLevel != GameManager.lvl_charlie) {
 			playerShadow = Object.Instantiate(Resources.Load("Prefabs/Shadow", typeof(GameObject)), 
 				Game.player.transform.position - new Vector3(0, 1f, 0), 
 				Quaternion.Euler(0, Game.player.transform.rotation.eulerAngles.y + 180, 0)) as GameObject;
 			playerShadow.name = "Shadow";
 			playerShadow.transform.parent = Game.player.transform;
-			if(Application.loadedLevel == 15) {
+			if(Application.loadedLevel == GameManager.lvl_homestead) {
 				// FindChild returns null if the child is missing, which would throw here on level
 				// 15.
 				playerShadow.transform.FindChild("Flashlight_Rig:Tarch_Light").gameObject.SetActive(false);

@@ -38,10 +38,10 @@ public class IntroScript : BaseScript
 
 		// Scene 4 always clears retry. For scene 4, or when there is no player, only a save runs
 		// and there is no gameplay setup.
-		if (Application.loadedLevel == 4)
+		if (Application.loadedLevel == GameManager.lvl_mainMenu)
 			GameManager.retry = 0;
 
-		if (Application.loadedLevel == 4 || player == null)
+		if (Application.loadedLevel == GameManager.lvl_mainMenu || player == null)
 		{
 			Invoke("Save", .1f);
 			return;
@@ -92,7 +92,7 @@ public class IntroScript : BaseScript
 
 		switch (scene)
 		{
-			case 5:
+			case GameManager.lvl_intro:
 				LeaderboardManager.UpdateStat("INTRO_TIMES_PLAYED", 1);
 				// Controls are turned off after a 0.1 second delay, so this runs after the
 				// TogglePlayerControls(true) in Start.
@@ -112,21 +112,21 @@ public class IntroScript : BaseScript
                 gamelogic.GetComponent<DoorStates>().Init();
 			break;
 
-			case 6:
+			case GameManager.lvl_forest:
 				LeaderboardManager.UpdateStat("FOREST_TIMES_PLAYED", 1);
 				ObjectiveManager.SetObjective(ObjectiveManager.objectives.FINDCLUES, false);
                 inventory_player_manager.AddItem("Flashlight");
                 Invoke("SwitchToFlashlight", .5f);
 			break;
 
-			case 13:
+			case GameManager.lvl_forest2:
 				LeaderboardManager.UpdateStat("GENESIS_TIMES_PLAYED", 1);
 				ObjectiveManager.SetObjective(ObjectiveManager.objectives.FINDPAGES, false);
 				inventory_player_manager.AddItem("Flashlight");
 				Invoke("SwitchToFlashlight", .5f);
 			break;
 
-			case 7:
+			case GameManager.lvl_facility:
 				LeaderboardManager.UpdateStat("FACILITY_TIMES_PLAYED", 1);
 				Game.controls.pauseable = false;
 				ObjectiveManager.SetObjective(ObjectiveManager.objectives.EXPLORE, false);
@@ -135,7 +135,7 @@ public class IntroScript : BaseScript
 				FindObjectOfType<interaction_player_switch>().SpawnSwitches();
 			break;
 
-			case 16:
+			case GameManager.lvl_flashback:
 				LeaderboardManager.UpdateStat("FLASHBACK_TIMES_PLAYED", 1);
 				ObjectiveManager.hideInstruct = false;
 				ObjectiveManager.playedOutsideWarn = false;
@@ -178,7 +178,7 @@ public class IntroScript : BaseScript
 				}
 			break;
 
-			case 9:
+			case GameManager.lvl_mountains:
 				LeaderboardManager.UpdateStat("MOUNTAINS_TIMES_PLAYED", 1);
 				// The intro music and indoor ambience apply only on a fresh start.
 				if (GameManager.retry == 0)
@@ -190,20 +190,20 @@ public class IntroScript : BaseScript
 				inventory_player_manager.AddItem("Flashlight");
 			break;
 
-			case 14:
+			case GameManager.lvl_charlie:
 				LeaderboardManager.UpdateStat("CHARLIE_TIMES_PLAYED", 1);
 				ObjectiveManager.SetObjective(ObjectiveManager.objectives.CHARLIE, false);
 				camscript.SetAngle(-36, 30);
 			break;
 
-			case 8:
+			case GameManager.lvl_kate:
 				LeaderboardManager.UpdateStat("KATE_TIMES_PLAYED", 1);
 				ObjectiveManager.hideInstruct = false;
 				ObjectiveManager.playedOutsideWarn = false;
 				inventory_player_manager.AddItem("Flashlight");
 			break;
 
-			case 15:
+			case GameManager.lvl_homestead:
 				view.invincible = true;
 				CameraGUI.ChangeToPlayMode();
 				LeaderboardManager.UpdateStat("HOMESTEAD_TIMES_PLAYED", 1);
@@ -233,11 +233,11 @@ public class IntroScript : BaseScript
 		// Waits 0.2 seconds so scene objects have initialised before the checkpoint state is
 		// applied.
 		yield return new WaitForSeconds(.2f);
-		if (Application.loadedLevel != 8)
+		if (Application.loadedLevel != GameManager.lvl_kate)
 		{
-			if (Application.loadedLevel == 7 || Application.loadedLevel == 5)
+			if (Application.loadedLevel == GameManager.lvl_facility || Application.loadedLevel == GameManager.lvl_intro)
 			{
-				if (Application.loadedLevel == 7 && RenderSettings.skybox != null)
+				if (Application.loadedLevel == GameManager.lvl_facility && RenderSettings.skybox != null)
 				{
 					// A blend value of 1 shows the second skybox straight away.
 					RenderSettings.skybox.SetFloat("_Blend", 1f);
@@ -253,7 +253,7 @@ public class IntroScript : BaseScript
 				if (!flashlight.isOn())
 					flashlight.ToggleFlashlight();
 			}
-			else if (Application.loadedLevel == 9)
+			else if (Application.loadedLevel == GameManager.lvl_mountains)
 			{
 				ambiance.fire = true;
 				ambiance.outside = false;
@@ -274,7 +274,7 @@ public class IntroScript : BaseScript
 				else
 					TurnOnLightAndScatter.instance.OnTriggerEnter();
 			}
-			else if (Application.loadedLevel == 15)
+			else if (Application.loadedLevel == GameManager.lvl_homestead)
 			{
 				ChangeEnvironment checkpointSettings = FindObjectOfType(typeof(ChangeEnvironment)) as ChangeEnvironment;
 				checkpointSettings.ChangeEnv(true);

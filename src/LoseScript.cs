@@ -34,7 +34,7 @@ public class LoseScript : BaseScript
 	private IEnumerator Quit()
 	{
 		// Deaths count only in level 7; the achievement fires when the count reaches exactly 3.
-		if (Application.loadedLevel == 7) GameManager.timesKilled++;
+		if (Application.loadedLevel == GameManager.lvl_facility) GameManager.timesKilled++;
 		if (GameManager.timesKilled == 3) AchievementManager.SetAchievement("YOUTRIED_ACHIEVEMENT_1", true);
 		
 		LeaderboardManager.UpdateStat("TIMES_KILLED", 1);
@@ -45,7 +45,7 @@ public class LoseScript : BaseScript
 		{
 			if (input_manager.MenuKeyDown())
 			{
-				Load(4, LoadingScreen.loadScreens.DEFAULT, true);
+				Load(GameManager.lvl_mainMenu, LoadingScreen.loadScreens.DEFAULT, true);
 			}
 			
 			if (AudioListener.volume > 0.0f)

@@ -141,14 +141,14 @@ public class PlayerScript : BaseScript
 
             // The idle timer does not run on the listed level indexes. Each time it expires it
             // reloads and raises the level by one.
-            if (startgame.gamestarted && progress < necessaryprogress && Application.loadedLevel != 16 && Application.loadedLevel != 9 && Application.loadedLevel != 5 && Application.loadedLevel != 15 && Application.loadedLevel != 14)
+            if (startgame.gamestarted && progress < necessaryprogress && Application.loadedLevel != GameManager.lvl_flashback && Application.loadedLevel != GameManager.lvl_mountains && Application.loadedLevel != GameManager.lvl_intro && Application.loadedLevel != GameManager.lvl_homestead && Application.loadedLevel != GameManager.lvl_charlie)
             {
                 toolongtimer--;
                 if (toolongtimer <= 0)
                 {
                     toolongtimer = toolong;
-                    if (slender != null && !slender.enabled && Application.loadedLevel == 6) slender.isEnabled(true);
-                    if (chaser != null && !chaser.enabled && progress >= 1 && Application.loadedLevel == 7) chaser.isEnabled(true);
+                    if (slender != null && !slender.enabled && Application.loadedLevel == GameManager.lvl_forest) slender.isEnabled(true);
+                    if (chaser != null && !chaser.enabled && progress >= 1 && Application.loadedLevel == GameManager.lvl_facility) chaser.isEnabled(true);
                     // Keeps progress plus level at or below necessaryprogress. With 8 needed, a
                     // level bump from 6+2 is refused.
                     if (progress + level < necessaryprogress)

@@ -219,18 +219,18 @@ public class controls_player_manager : BaseScript
 			
 			// Each Application.loadedLevel index checked here gets its own handling; other levels
 			// apart from 8 only teleport.
-			if (Input.GetKeyDown("f6") && Application.loadedLevel != 8)
+			if (Input.GetKeyDown("f6") && Application.loadedLevel != GameManager.lvl_kate)
 			{
-				if (Application.loadedLevel == 7 || Application.loadedLevel == 5)
+				if (Application.loadedLevel == GameManager.lvl_facility || Application.loadedLevel == GameManager.lvl_intro)
 				{
-					if (Application.loadedLevel == 7 && RenderSettings.skybox != null)
+					if (Application.loadedLevel == GameManager.lvl_facility && RenderSettings.skybox != null)
 					{
 						RenderSettings.skybox.SetFloat("_Blend", 1);
 					}
 					
 					if (sun != null)
 					{
-						if (Application.loadedLevel != 5)
+						if (Application.loadedLevel != GameManager.lvl_intro)
 						{
 							sun.enabled = false;
 						}
@@ -239,12 +239,12 @@ public class controls_player_manager : BaseScript
 						GameObject.Find("Game Logic").GetComponentInChildren<camera_effects_tween>().currentDistance = -1;
 					}
 					
-					if (Application.loadedLevel != 5)
+					if (Application.loadedLevel != GameManager.lvl_intro)
 					{
 						GameObject.Find("FPS/AmbientSounds").GetComponent<AmbientScript>().ToggleOutside(false);
 					}
 				}
-				else if (Application.loadedLevel == 9)
+				else if (Application.loadedLevel == GameManager.lvl_mountains)
 				{
 					ObjectiveManager.SetObjective(ObjectiveManager.objectives.ESCAPE, false);
 					GameObject.Find("Fire Emitter Large").GetComponent<FirePoints>().SpawnFire();
@@ -308,7 +308,7 @@ public class controls_player_manager : BaseScript
 				player.transform.position = GameObject.Find("Teleport3").transform.position;
 				camscript.SetAngle(GameObject.Find("Teleport3").transform.localEulerAngles.y, camscript.Angle.y);
 
-				if (Application.loadedLevel == 15)
+				if (Application.loadedLevel == GameManager.lvl_homestead)
 				{
 					ChangeEnvironment changeEnv = FindObjectOfType(typeof(ChangeEnvironment)) as ChangeEnvironment;
 					changeEnv.ChangeEnv(true);

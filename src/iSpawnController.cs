@@ -9,7 +9,7 @@ public class iSpawnController : MonoBehaviour
 	void Start()
 	{
 		SpawnFlashlight();
-		if (Application.loadedLevel == 9)
+		if (Application.loadedLevel == GameManager.lvl_mountains)
 		{
 			SpawnKey();
 		}

@@ -27,7 +27,7 @@ public class interaction_player_tv : interaction_player_object
 				bHighlightable = false;
 				inventory_player_manager.RemoveAllOfItem("KateTape");
 				audioEngine.vhstape.Play(1f, startgame.loadercache.gameObject, string.Empty, 500f, false);
-				Load(8, LoadingScreen.loadScreens.MOUNTAINS, true, 0.1f, 2.1f, true, string.Empty);
+				Load(GameManager.lvl_kate, LoadingScreen.loadScreens.MOUNTAINS, true, 0.1f, 2.1f, true, string.Empty);
 			}
 			else if (inventory_player_manager.HasItem("HomesteadTape"))
 			{
@@ -38,7 +38,7 @@ public class interaction_player_tv : interaction_player_object
 				bHighlightable = false;
 				inventory_player_manager.RemoveAllOfItem("HomesteadTape");
 				audioEngine.vhstape.Play(1f, startgame.loadercache.gameObject, string.Empty, 500f, false);
-				Load(15, LoadingScreen.loadScreens.MOUNTAINS, true, 0.1f, 2.1f, true, string.Empty);
+				Load(GameManager.lvl_homestead, LoadingScreen.loadScreens.MOUNTAINS, true, 0.1f, 2.1f, true, string.Empty);
 			}
 			else
 			{

@@ -44,7 +44,7 @@ public class inventory_player_flashlight : BaseScript
 		// gives 0.6.
 		if (fBatteryLife > 50f)
 		{
-			if (Application.loadedLevel == 8)
+			if (Application.loadedLevel == GameManager.lvl_kate)
 			{
 				light.intensity = 0.5f;
 			}
@@ -208,7 +208,7 @@ public class inventory_player_flashlight : BaseScript
 		{
 			flashlight.light.intensity = fBatteryLife > 50f ? intensityCache : (fBatteryLife / 100f) * 2f;
 			flashlight.light.spotAngle = 50f;
-			if (Application.loadedLevel == 6)
+			if (Application.loadedLevel == GameManager.lvl_forest)
 			{
 				flashlight.light.range = 200f;
 			}

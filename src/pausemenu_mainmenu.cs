@@ -13,5 +13,5 @@ public class pausemenu_mainmenu : pausemenu_base {
 	/// <summary>
 	/// Scene 4 is the main menu scene; the scrapbook checks the same index.
 	/// </summary>
-	private void LoadMainMenu() { Game.Load(4, LoadingScreen.loadScreens.DEFAULT, true, 0.01f, 0f, true, string.Empty); }
+	private void LoadMainMenu() { Game.Load(GameManager.lvl_mainMenu, LoadingScreen.loadScreens.DEFAULT, true, 0.01f, 0f, true, string.Empty); }
 }

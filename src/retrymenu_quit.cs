@@ -20,5 +20,5 @@ public class retrymenu_quit : pausemenu_base {
 		Invoke("Quit", 0.16f);
 	}
 
-	private void Quit() { Game.Load(4, LoadingScreen.loadScreens.DEFAULT, true, 0.01f, 0f, true, string.Empty); }
+	private void Quit() { Game.Load(GameManager.lvl_mainMenu, LoadingScreen.loadScreens.DEFAULT, true, 0.01f, 0f, true, string.Empty); }
 }

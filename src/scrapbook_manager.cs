@@ -149,10 +149,10 @@ public class scrapbook_manager : MonoBehaviour {
 		//Create spot
 		Vector3 spotOffset;
 		// The main menu scene uses its own placement; other scenes show it on the pause camera.
-		if(Application.loadedLevel == 4) { spotOffset = item.scrapbookPositionMenu; }
+		if(Application.loadedLevel == GameManager.lvl_mainMenu) { spotOffset = item.scrapbookPositionMenu; }
 		else { spotOffset = item.scrapbookPosition; }
 		focused = Instantiate(createobj, target.position + spotOffset, Quaternion.Euler(item.scrapbookRotation)) as GameObject;
-		if(Application.loadedLevel != 4) { 
+		if(Application.loadedLevel != GameManager.lvl_mainMenu) { 
 			// Layer 15 with a 0.14 scale fits the item to the in-game view.
 			focused.layer = 15;
 			focused.transform.localScale = (focused.transform.localScale + item.scrapbookScale) * 0.14f;

@@ -6,10 +6,10 @@ public class stagemenu_charlie : stagemenu_base {
 	void Awake() {
 		isEnabled = false;
 		// Unlocked when save key "14" is true; this also matches the level index loaded.
-		if(BaseScript.IntToBool(SaveManager.GetInt(14.ToString()))) { isEnabled = true; }
+		if(BaseScript.IntToBool(SaveManager.GetInt(GameManager.lvl_charlie.ToString()))) { isEnabled = true; }
 	}
 
 	// OnMouseDown
 	public override void OnMouseDown()
-		{ if(GameManager.loading) { return; } Load(14); }
+		{ if(GameManager.loading) { return; } Load(GameManager.lvl_charlie); }
 }

@@ -6,12 +6,12 @@ public class stagemenu_factory : stagemenu_base {
 	void Awake() {
 		isEnabled = false;
 		// The save key "7" matches the loaded level index.
-		if(BaseScript.IntToBool(SaveManager.GetInt(7.ToString()))) { isEnabled = true; }
+		if(BaseScript.IntToBool(SaveManager.GetInt(GameManager.lvl_facility.ToString()))) { isEnabled = true; }
 	}
 
 	// OnMouseDown
 	public override void OnMouseDown() {
 		if(GameManager.loading) { return; }
-		Load(7);
+		Load(GameManager.lvl_facility);
 	}
 }

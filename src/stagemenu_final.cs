@@ -6,12 +6,12 @@ public class stagemenu_final : stagemenu_base {
 	void Awake() {
 		isEnabled = false;
 		// The save key "9" matches the level index loaded with the mountains screen.
-		if(BaseScript.IntToBool(SaveManager.GetInt(9.ToString()))) { isEnabled = true; }
+		if(BaseScript.IntToBool(SaveManager.GetInt(GameManager.lvl_mountains.ToString()))) { isEnabled = true; }
 	}
 
 	// OnMouseDown
 	public override void OnMouseDown() {
 		if(GameManager.loading) { return; }
-		Load(9, LoadingScreen.loadScreens.MOUNTAINS);
+		Load(GameManager.lvl_mountains, LoadingScreen.loadScreens.MOUNTAINS);
 	}
 }

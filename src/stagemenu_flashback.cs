@@ -6,12 +6,12 @@ public class stagemenu_flashback : stagemenu_base {
 	void Awake() {
 		isEnabled = false;
 		// The save key "16" matches the loaded level index.
-		if(BaseScript.IntToBool(SaveManager.GetInt(16.ToString()))) { isEnabled = true; }
+		if(BaseScript.IntToBool(SaveManager.GetInt(GameManager.lvl_flashback.ToString()))) { isEnabled = true; }
 	}
 
 	// OnMouseDown
 	public override void OnMouseDown() {
 		if(GameManager.loading) { return; }
-		Load(16);
+		Load(GameManager.lvl_flashback);
 	}
 }

@@ -6,12 +6,12 @@ public class stagemenu_forest : stagemenu_base {
 	void Awake() {
 		isEnabled = false;
 		// The save key "6" matches the level loaded with the forest screen.
-		if(BaseScript.IntToBool(SaveManager.GetInt(6.ToString()))) { isEnabled = true; }
+		if(BaseScript.IntToBool(SaveManager.GetInt(GameManager.lvl_forest.ToString()))) { isEnabled = true; }
 	}
 
 	// OnMouseDown
 	public override void OnMouseDown() {
 		if(GameManager.loading) { return; }
-		Load(6, LoadingScreen.loadScreens.FOREST);
+		Load(GameManager.lvl_forest, LoadingScreen.loadScreens.FOREST);
 	}
 }

@@ -6,12 +6,12 @@ public class stagemenu_homestead : stagemenu_base {
 	void Awake() {
 		isEnabled = false;
 		// The save key "15" matches the loaded level index.
-		if(BaseScript.IntToBool(SaveManager.GetInt(15.ToString()))) { isEnabled = true; }
+		if(BaseScript.IntToBool(SaveManager.GetInt(GameManager.lvl_homestead.ToString()))) { isEnabled = true; }
 	}
 
 	// OnMouseDown
 	public override void OnMouseDown() {
 		if(GameManager.loading) { return; }
-		Load(15);
+		Load(GameManager.lvl_homestead);
 	}
 }

@@ -6,12 +6,12 @@ public class stagemenu_intro : stagemenu_base {
 	void Awake() {
 		isEnabled = false;
 		// The save key "5" matches the loaded level index.
-		if(BaseScript.IntToBool(SaveManager.GetInt(5.ToString()))) { isEnabled = true; }
+		if(BaseScript.IntToBool(SaveManager.GetInt(GameManager.lvl_intro.ToString()))) { isEnabled = true; }
 	}
 
 	// OnMouseDown
 	public override void OnMouseDown() {
 		if(GameManager.loading) { return; }
-		Load(5);
+		Load(GameManager.lvl_intro);
 	}
 }

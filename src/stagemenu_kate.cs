@@ -6,12 +6,12 @@ public class stagemenu_kate : stagemenu_base {
 	void Awake() {
 		isEnabled = false;
 		// The save key "8" matches the loaded level index.
-		if(BaseScript.IntToBool(SaveManager.GetInt(8.ToString()))) { isEnabled = true; }
+		if(BaseScript.IntToBool(SaveManager.GetInt(GameManager.lvl_kate.ToString()))) { isEnabled = true; }
 	}
 
 	// OnMouseDown
 	public override void OnMouseDown() {
 		if(GameManager.loading) { return; }
-		Load(8);
+		Load(GameManager.lvl_kate);
 	}
 }

@@ -12,6 +12,6 @@ public class stagemenu_retro : stagemenu_base {
 	// OnMouseDown
 	public override void OnMouseDown() {
 		if(GameManager.loading) { return; }
-		Load(13);
+		Load(GameManager.lvl_forest2);
 	}
 }
