@@ -101,7 +101,7 @@ public class KateSetup : BaseScript
 		// The 3-second path move calls FinishTransition on the girl animation's object, so
 		// FinishTransition only runs if that object has this script.
 		iTween.MoveTo(CameraManager.GetCurrentCamera(cam), iTween.Hash("path", iTweenPath.GetPath("GirlCamPath"), "time", 3,
-					  "smoothtype", iTween.EaseType.easeInOutElastic, "oncomplete", "FinishTransition", "oncompletetarget", girlanim.gameObject));
+					  "easetype", iTween.EaseType.easeInOutElastic, "oncomplete", "FinishTransition", "oncompletetarget", girlanim.gameObject));
 	}
 	
 	public void FinishTransition()

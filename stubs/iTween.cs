@@ -1,6 +1,6 @@
 // Stand-in for the iTween tweening add-on: a tween is a component added to the tweened object that
 // moves or turns it (or, for ValueTo, sends "onupdate" a float) over its time in Update (easing is
-// linear; "easetype"/"smoothtype" are accepted and ignored), then sends "oncomplete" to
+// linear; "easetype" is accepted and ignored), then sends "oncomplete" to
 // "oncompletetarget" or to the tweened object.
 using System;
 using System.Collections;
