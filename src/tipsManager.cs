@@ -55,11 +55,10 @@ public static class TipsManager
     };
 
     /// <summary>
-    /// The integer Random.Range excludes its upper bound, so 17 picks index 0..16. That matches the
-    /// 17 entries, and the bound must change if tips are added or removed.
+    /// The integer Random.Range excludes its upper bound, so every tip can be picked.
     /// </summary>
     public static string GetRandomTip()
     {
-        return tips[Random.Range(0, 17)];
+        return tips[Random.Range(0, tips.Length)];
     }
 }
