@@ -37,8 +37,8 @@ public class GamePadMenuControl : MonoBehaviour
 			}
 		}
 
-		// framesSinceMove counts frames, not seconds: input is ignored for the first four frames after
-		// enabling and after each directional move.
+		// framesSinceMove counts frames: input is ignored for the first four frames after enabling
+		// and after each directional move.
 		if (!JoystickExists()) return;
 		else if (framesSinceMove < 4f)
 		{
